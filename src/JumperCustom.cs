@@ -88,7 +88,7 @@ public class JumperCustom : MoreMountains.InfiniteRunnerEngine.PlayableCharacter
     private Vector3 motorParticleOrigPos;
     public GameObject motorcycleCollider;
 
-    public float maxDownVelocity = 9.8f;
+    public float maxDownVelocity = -9.8f;
 
     void OnEnable() {
         MessageDispatcher.AddListener("CharacterHit", WasHit);

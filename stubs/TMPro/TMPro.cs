@@ -1,0 +1,26 @@
+// Stand-in for TextMeshPro's TMPro: text components that hold their text (and colour, from
+// Graphic); nothing is laid out or drawn.
+using UnityEngine.UI;
+
+namespace TMPro
+{
+    public abstract class TMP_Text : MaskableGraphic
+    {
+        public virtual string text { get; set; } = string.Empty;
+    }
+
+    /// <summary>Text on a UI canvas.</summary>
+    public class TextMeshProUGUI : TMP_Text
+    {
+    }
+
+    /// <summary>Text in the world.</summary>
+    public class TextMeshPro : TMP_Text
+    {
+    }
+
+    public class TMP_InputField : Selectable
+    {
+        public string text { get; set; } = string.Empty;
+    }
+}

@@ -1,0 +1,67 @@
+// Stand-in for Unity's AnimationCurve and Keyframe: Evaluate is linear between the keys and
+// clamped to the first and last key's value outside them (tangents are not kept).
+using System;
+
+namespace UnityEngine
+{
+    [Serializable]
+    public struct Keyframe
+    {
+        public float time;
+        public float value;
+
+        public Keyframe(float time, float value)
+        {
+            this.time = time;
+            this.value = value;
+        }
+    }
+
+    [Serializable]
+    public class AnimationCurve
+    {
+        Keyframe[] k = new Keyframe[0];
+
+        public AnimationCurve(params Keyframe[] keys)
+        {
+            this.keys = keys;
+        }
+
+        /// <summary>The keys, sorted by time.</summary>
+        public Keyframe[] keys
+        {
+            get => (Keyframe[])k.Clone();
+            set
+            {
+                k = (Keyframe[])(value ?? new Keyframe[0]).Clone();
+                Array.Sort(k, (a, b) => a.time.CompareTo(b.time));
+            }
+        }
+
+        public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
+        {
+            return new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
+        }
+
+        public float Evaluate(float time)
+        {
+            if (k.Length == 0)
+            {
+                return 0f;
+            }
+            if (time <= k[0].time)
+            {
+                return k[0].value;
+            }
+            for (int i = 1; i < k.Length; i++)
+            {
+                if (time <= k[i].time)
+                {
+                    Keyframe a = k[i - 1], b = k[i];
+                    return a.value + (b.value - a.value) * (time - a.time) / (b.time - a.time);
+                }
+            }
+            return k[k.Length - 1].value;
+        }
+    }
+}
