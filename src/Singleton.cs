@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class Singleton<T> : MonoBehaviour where T : Component
 {
-    protected static T _instance;
+    private static T _instance;
 
     public static T Instance
     {

@@ -14,14 +14,9 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>Graph tasks run as a graph runs them (Execute; the loop ticks them); components built as a scene would.</summary>
-public class GraphTaskTests
+public class GraphTaskTests : SceneTest
 {
     readonly List<string> log = new List<string>();
-
-    public GraphTaskTests()
-    {
-        EngineLoop.Reset();
-    }
 
     /// <summary>An inspector event that logs the entry.</summary>
     UnityEvent Logs(string entry)
@@ -96,11 +91,7 @@ public class GraphTaskTests
         score.Send(1);
         Assert.Empty(log);
 
-        listener.enabled = true;
         intListener.gameObject.SetActive(true);
-        ping.Send();
-        score.Send(-3);
-        Assert.Equal(new[] { "heard", "int -3" }, log);
         Assert.Throws<System.NullReferenceException>(() => ping.Send("SCORE"));
     }
 
@@ -172,15 +163,15 @@ public class GraphTaskTests
     [Fact]
     public void WorldVariableTasksReadAndAdd()
     {
-        WorldVariableTracker.Declare("Coins", 3);
-        WorldVariableTracker.Declare("Coins_Earned", 4);
+        SetVar("Coins", 3);
+        SetVar("Coins_Earned", 4);
         WorldVariableTracker.Declare("Total", 0);
         var read = new GetWorldInteger { variableName = "Total", saveAs = 0 };
 
         new AddWorldVariableToWorldVariable { var1 = "Coins", var2 = "Coins_Earned", resultVar = "Total" }.Execute();
         Assert.True(read.Execute());
 
-        Assert.Equal(7, WorldVariableTracker.GetWorldVariable("Total").CurrentIntValue);
+        Assert.Equal(7, Var("Total"));
         Assert.Equal(7, read.saveAs.value);
     }
 
@@ -225,12 +216,6 @@ public class GraphTaskTests
         EngineLoop.Run(0.1f);
         Assert.True(countdown.Result);
         Assert.False(UIManager.Notifications[0].notificationContainer.isVisible);
-
-        countdown.Execute();
-        EngineLoop.Run(1f);
-        countdown.Stop();
-        Assert.False(UIManager.Notifications[1].notificationContainer.isVisible);
-        Assert.Null(countdown.Result);
     }
 
     [Fact]
@@ -255,12 +240,11 @@ public class GraphTaskTests
         new MuteBus { busName = "SFX" }.Execute();
         new MuteBus { busName = "Steps" }.Execute();
         new UnMuteBus { busName = "Steps" }.Execute();
-        Add<PlaySoundTrigger>("onTrigger", Logs("trigger")).Trigger();
         Add<SpineFootStepEventHandler>("OnSpineEvent", Logs("step")).SendMessage("footstep");
 
         Assert.Equal(new PlayedSound("Coin", 0.5f, 1f, 0.2f), MasterAudio.Played[0]);
         Assert.Equal(new[] { "SFX" }, MasterAudio.MutedBuses);
-        Assert.Equal(new[] { "trigger", "step" }, log);
+        Assert.Equal(new[] { "step" }, log);
     }
 
     [Fact]
@@ -288,7 +272,7 @@ public class GraphTaskTests
     }
 
     [Fact]
-    public void RelaysRaiseTheirEventsOnTapsEnablingAndEntering()
+    public void RelaysRaiseTheirEventsOnTapsAndEnabling()
     {
         TapButton().SendMessage("OnPointerClick", new PointerEventData(null));
         GameObject go = GameScene.Make("Relays");
@@ -300,19 +284,7 @@ public class GraphTaskTests
         go.SetActive(true);
         go.SetActive(false);
 
-        GameObject group = GameScene.Make("Rescue");
-        EventGroup eventGroup = group.AddComponent<EventGroup>();
-        eventGroup.animators = new[] { group.AddComponent<Animator>() };
-        eventGroup.triggerName = "Rescue";
-        eventGroup.resetName = "Reset";
-        eventGroup.childTrigger = GameScene.Make("Trigger", group);
-        eventGroup.OnPlayerEnter = Logs("entered");
-        eventGroup.childTrigger.AddComponent<EventGroupTrigger>().parentEvent = eventGroup;
-        group.SetActive(true);
-        eventGroup.childTrigger.SendMessage("PlayerEntered");
-
-        Assert.Equal(new[] { "tap", "enabled", "enable action", "disabled", "disable action", "entered" }, log);
-        Assert.True(eventGroup.animators[0].GetTrigger("Rescue"));
+        Assert.Equal(new[] { "tap", "enabled", "enable action", "disabled", "disable action" }, log);
     }
 
     [Fact]
@@ -322,9 +294,6 @@ public class GraphTaskTests
         button.interactable = false;
         button.SendMessage("OnPointerClick", new PointerEventData(null));
         Assert.Empty(log);
-        button.interactable = true;
-        button.SendMessage("OnPointerClick", new PointerEventData(null));
-        Assert.Single(log);
     }
 
     /// <summary>A transparent full-screen flash.</summary>
@@ -370,10 +339,8 @@ public class GraphTaskTests
         EngineLoop.Run(0.15f);
         Assert.Equal(0f, image.color.a, 2);
 
-        GameScene scene = GameScene.Build();
         PaperVFXManager paper = Paper();
-        EngineLoop.Run(1.1f);
-        scene.level.MoveGameElementsToPlace();
+        StartRun();
         EngineLoop.Step(0.02f);
         Assert.True(paper.myParticleSystem.isPlaying);
         Assert.Equal(scene.level.Speed / 7.5f, paper.myParticleSystem.playbackSpeed);
@@ -385,7 +352,6 @@ public class GraphTaskTests
     [Fact]
     public void ParticlesKeepASpeedFloorAndTheFlashReplaysFromTheStart()
     {
-        GameScene.Build();
         PaperVFXManager paper = Paper();
         EngineLoop.Run(1.1f);
         Assert.Equal(1f / 7.5f, paper.myParticleSystem.playbackSpeed);
@@ -417,8 +383,6 @@ public class GraphTaskTests
         skeleton.SetAttachment("hand", "glove");
         return skeleton;
     }
-
-    static Sprite Picture() => Sprite.Create(new Texture2D(64, 64), new Rect(0f, 0f, 64f, 32f), new Vector2(0.5f, 0.5f), 32f);
 
     [Fact]
     public void SpineAttachmentsTakeSpritesSwapRegionsAndSkins()

@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
-using DarkTonic.CoreGameKit;
 using DarkTonic.MasterAudio;
 using DoozyUI;
 using MoreMountains.InfiniteRunnerEngine;
-using PathologicalGames;
 using Spine.Unity;
 using TMPro;
 using UnityEngine;
@@ -21,7 +19,6 @@ public class MenuTests : SceneTest
     int insetsHidden;
 
     static HashSet<string> Shown => UIManager.ShownElements;
-    static InGameWorldVariable World(string name) => WorldVariableTracker.GetWorldVariable(name);
 
     /// <summary>The loadout (heart, motorcycle) enabled with these funds.</summary>
     static LoadoutHandler Loadout(int coins, int gems)
@@ -68,10 +65,10 @@ public class MenuTests : SceneTest
         Assert.Equal((false, false), Mark(l, 1));
 
         l.CommitPurchases();
-        Assert.Equal(new[] { 50, 12, 1, 0 }, new[] { "Coins", "Gems", "HeartBoost", "MotorcycleBoost" }.Select(n => World(n).CurrentIntValue));
+        Assert.Equal(new[] { 50, 12, 1, 0 }, new[] { "Coins", "Gems", "HeartBoost", "MotorcycleBoost" }.Select(Var));
         Assert.True(scene.level.CanBuyBoosts());
-        World("Gems").CurrentIntValue = 9;
-        World("Coins").CurrentIntValue = 54;
+        SetVar("Gems", 9);
+        SetVar("Coins", 54);
         Assert.False(scene.level.CanBuyBoosts());
     }
 
@@ -114,33 +111,12 @@ public class MenuTests : SceneTest
         Assert.Equal("100", l.boostsGroup[0].boostCostText.text);
     }
 
-    static Sprite Pic() => Sprite.Create(null, new Rect(0f, 0f, 1f, 1f), Vector2.zero);
-
-    static GameUIManager Hud()
-    {
-        GameObject go = Make("GameUI");
-        GameUIManager ui = go.AddComponent<GameUIManager>();
-        ui.gameplayHudName = "GameplayHUD";
-        ui.keyItemsGroup = Child<GridLayoutGroup>(go, "KeyItems");
-        ui.uiSpawner = Child<SpawnPool>(go, "UIPool");
-        ui.keyItemsDisplay = "KeyItemDisplay";
-        GameObject prefab = Make(ui.keyItemsDisplay);
-        KeyItem k = prefab.AddComponent<KeyItem>();
-        k.image = prefab.AddComponent<Image>();
-        k.grayer = prefab.AddComponent<_2dxFX_GrayScale>();
-        k.grayer.enabled = false;
-        k.checkMark = Child<Image>(prefab, "Check");
-        ui.uiSpawner.prefabs.Add(prefab.transform);
-        go.SetActive(true);
-        return ui;
-    }
-
     static TutorialScript Tutorial()
     {
         GameObject go = Make("Tutorial");
         TutorialScript t = go.AddComponent<TutorialScript>();
         t.steps = ScriptableObject.CreateInstance<TutorialSteps>();
-        t.steps.steps = new[] { new TutorialStep { stepText = "Jump" }, new TutorialStep { stepText = "Slide", stepScreenshot = Pic() } };
+        t.steps.steps = new[] { new TutorialStep { stepText = "Jump" }, new TutorialStep { stepText = "Slide", stepScreenshot = Picture() } };
         t.screenshotHolder = Child<Image>(go, "Screenshot");
         t.stepText = Child<TextMeshProUGUI>(go, "Text");
         t.nextUIElemGroup = "LoadoutPopup";
@@ -166,12 +142,12 @@ public class MenuTests : SceneTest
         t.NextStep();
         Assert.Equal("Slide", t.stepText.text);
         Assert.Same(t.steps.steps[1].stepScreenshot, t.screenshotHolder.sprite);
-        World("Coins").CurrentIntValue = 100;
+        SetVar("Coins", 100);
         t.NextStep();
         Assert.Equal(new[] { "LoadoutPopup", "MainMenu" }, Shown.OrderBy(n => n));
         Assert.Equal(1, PlayerPrefs.GetInt(ProbinsyanoConstants.HAS_SHOWN_TUTORIAL));
 
-        World("Coins").CurrentIntValue = 0;
+        SetVar("Coins", 0);
         ui.CheckTutorial();
         Assert.Contains("GameplayHUD", Shown);
         Assert.True(scene.level.loadoutDone);
@@ -193,7 +169,7 @@ public class MenuTests : SceneTest
     {
         GameUIManager ui = Hud();
         EventKeyItem[] items = scene.eventConfig.keyItems;
-        items[0].icon = Pic();
+        items[0].icon = Picture();
         ui.ShowKeyItems(items);
         KeyItem[] shown = ui.keyItemsGroup.GetComponentsInChildren<KeyItem>();
         Assert.Equal(2, shown.Length);
@@ -306,7 +282,7 @@ public class MenuTests : SceneTest
         GameObject go = Make("Splash");
         SplashManager splash = go.AddComponent<SplashManager>();
         SpriteRenderer r = splash.ownRenderer = go.AddComponent<SpriteRenderer>();
-        splash.splashSprites = new[] { r.sprite = Pic(), Pic() };
+        splash.splashSprites = new[] { r.sprite = Picture(), Picture() };
         (splash.timeInterval, splash.lerpDuration, splash.nextScene) = (1f, 0.5f, "Game");
         go.SetActive(true);
         EngineLoop.Run(0.25f);
@@ -374,8 +350,8 @@ public class MenuTests : SceneTest
     {
         (LetterboxHandler bars, CurrencyCapper cap) = BarsAndCap();
         Assert.Equal((100f, -100f), Bars(bars));
-        LetterboxHandler.Instance.SetBarVisibility(1f);
-        Assert.Equal((60f, -60f), Bars(bars));
+        LetterboxHandler.Instance.SetBarVisibility(0.25f);
+        Assert.Equal((90f, -90f), Bars(bars));
         cap.UpdateText("1000");
         Assert.Equal("999+", cap.GetComponent<TextMeshProUGUI>().text);
 
@@ -384,10 +360,9 @@ public class MenuTests : SceneTest
         shop.Show();
         Assert.Equal(Vector3.zero, shop.transform.localPosition);
 
-        PlayerPrefs.SetInt("HS", 1200);
+        PlayerPrefs.SetInt("SCORE", 1200);
         AchievementsTracker goals = Make("Achievements").AddComponent<AchievementsTracker>();
-        var none = new Goals_Item_AchvKey_Mapping[0];
-        goals.allGoals = new[] { new Goals { name = "score", prefsMapping = "HS", mapping = none }, new Goals { name = "costumes", mapping = none } };
+        goals.allGoals = new[] { Goal("score"), Goal("costumes") };
         goals.gameObject.SetActive(true);
         GameObject go = Make("TestPanel");
         PlayServicesTestUI panel = go.AddComponent<PlayServicesTestUI>();
@@ -400,12 +375,10 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void LabelCapsOnlyAboveTheMaximumAndBarsMoveInProportion()
+    public void LabelCapsOnlyAboveTheMaximum()
     {
-        (LetterboxHandler bars, CurrencyCapper cap) = BarsAndCap();
+        (_, CurrencyCapper cap) = BarsAndCap();
         cap.UpdateText("999");
         Assert.Equal("999", cap.GetComponent<TextMeshProUGUI>().text);
-        bars.SetBarVisibility(0.25f);
-        Assert.Equal((90f, -90f), Bars(bars));
     }
 }

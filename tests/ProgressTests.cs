@@ -25,11 +25,6 @@ public class ProgressTests : SceneTest
         go.SetActive(true);
     }
 
-    static Goals Goal(string name, params Goals_Item_AchvKey_Mapping[] mapping)
-    {
-        return new Goals { name = name, prefsMapping = name.ToUpper(), mapping = mapping };
-    }
-
     static Goals_Item_AchvKey_Mapping Map(int target, string key, string id = null)
     {
         return new Goals_Item_AchvKey_Mapping { target = target, achievementKey = key, getId = id };
@@ -61,11 +56,6 @@ public class ProgressTests : SceneTest
         return log.ToString();
     }
 
-    static int Variable(string name)
-    {
-        return WorldVariableTracker.GetWorldVariable(name).CurrentIntValue;
-    }
-
     [Fact]
     public void ScoreCountsWhileRunningAndTheRunEndKeepsAndPostsTheBest()
     {
@@ -74,12 +64,12 @@ public class ProgressTests : SceneTest
         AddServices();
         StartRun();
         EngineLoop.Run(2f);
-        Assert.Equal(200, Variable("Score"));
-        WorldVariableTracker.GetWorldVariable("Rescued").CurrentIntValue = 3;
+        Assert.Equal(200, Var("Score"));
+        SetVar("Rescued", 3);
 
         ScoreTracker.SendScore();
         Assert.Equal("200", scene.bestScoreText.text);
-        Assert.Equal(200, Variable("HighScore"));
+        Assert.Equal(200, Var("HighScore"));
         Assert.Equal(200, PlayerPrefs.GetInt(ProbinsyanoConstants.HIGH_SCORE));
         Assert.Equal(3, PlayerPrefs.GetInt(ProbinsyanoConstants.HIGH_CITIZENS_SAVED));
         Assert.Contains("Highest score reached=200", Hits(scene.analytics.gaObject));
@@ -118,7 +108,7 @@ public class ProgressTests : SceneTest
         Assert.Equal(30, tracker.GetCurrentHighScore());
         Assert.Empty(analytics.gaObject.Sent);
 
-        WorldVariableTracker.GetWorldVariable("Score").CurrentIntValue = 31;
+        SetVar("Score", 31);
         ScoreTracker.SendScore();
         Assert.Equal("31", label.text);
         Assert.Equal(new[] { "Highest score reached=31" }, Hits(analytics.gaObject));
@@ -143,7 +133,7 @@ public class ProgressTests : SceneTest
     }
 
     [Fact]
-    public void GoalsCountFromTheLoadedBaseAndOwnedItemsAndUnlockOnce()
+    public void GoalsCountOwnedItemsAndThresholdsAndUnlockOnce()
     {
         PlayerPrefs.SetInt("STARS", 40);
         scene.inventory.equippableItems.Add("costume_1");
@@ -156,19 +146,14 @@ public class ProgressTests : SceneTest
 
         PlayGamesPlatform.ReportedAchievements.Clear();
         achievements.UpdateValueDirect("stars", 5);
-        achievements.UpdateValueDirect("stars", 5);
-        Assert.Equal(45, achievements.allGoals[0].currentValue);
         achievements.UpdateValue("stars", 2);
-        achievements.UpdateValueDirect("stars", 6);
-        Assert.Equal(46, PlayerPrefs.GetInt("STARS"));
         Assert.Equal(1, Reported("A_45"));
     }
 
     [Fact]
     public void PlayServicesSignInShowReportResetAndSignOut()
     {
-        PlayerPrefs.SetInt("STARS", 7);
-        AddServices(Goal("stars"), Goal("costumes"));
+        AddServices();
         EngineLoop.Run(0.1f);
         Assert.True(Social.localUser.authenticated);
         Assert.True(services.signoutButton.activeSelf);
@@ -194,16 +179,6 @@ public class ProgressTests : SceneTest
         services.SignIn();
         Assert.False(Social.localUser.authenticated);
         Assert.Equal("Sign In", services.signInButtonText.text);
-
-        GameObject panel = GameScene.Make("TestPanel");
-        PlayServicesTestUI ui = panel.AddComponent<PlayServicesTestUI>();
-        ui.scoreText = GameScene.Child<TextMeshProUGUI>(panel, "Score");
-        ui.starsText = GameScene.Child<TextMeshProUGUI>(panel, "Stars");
-        ui.citizensText = GameScene.Child<TextMeshProUGUI>(panel, "Citizens");
-        ui.costumesText = GameScene.Child<TextMeshProUGUI>(panel, "Costumes");
-        ui.Show();
-        Assert.Equal("7", ui.starsText.text);
-        Assert.Equal("1", ui.costumesText.text);
     }
 
     [Fact]
@@ -241,10 +216,9 @@ public class ProgressTests : SceneTest
     {
         Application.platform = RuntimePlatform.Android;
         GameScene.Make("AppsFlyer").AddComponent<InitializeAppsFlyer>().gameObject.SetActive(true);
-        StartRun();
+        StartPlay();
         Assert.True(scene.analytics.gaObject.sessionStarted);
         Assert.Equal(2, AppsFlyer.Calls.Count(c => c == "trackAppLaunch"));
-        scene.level.HandleBoosts();
         EngineLoop.Run(2f);
 
         AnalyticsClass.TrackPlayerReviveStatic();

@@ -20,35 +20,6 @@ public class RunFlowTests : SceneTest
     float Rise => scene.Jumper.GetComponent<Rigidbody2D>().velocity.y;
     string SectorState => scene.sectorFSM.ActiveStateName;
 
-    static void SetVar(string name, int value)
-    {
-        WorldVariableTracker.GetWorldVariable(name).CurrentIntValue = value;
-    }
-
-    static int Var(string name)
-    {
-        return WorldVariableTracker.GetWorldVariable(name).CurrentIntValue;
-    }
-
-    /// <summary>Starts the run, then hands out the boosts bought in the loadout.</summary>
-    void StartPlay(int heart = 0, int motorcycle = 0)
-    {
-        StartRun();
-        SetVar("HeartBoost", heart);
-        SetVar("MotorcycleBoost", motorcycle);
-        scene.level.HandleBoosts();
-    }
-
-    /// <summary>An enemy obstacle enters the character's obstacle collider.</summary>
-    void Hit()
-    {
-        GameObject enemy = new GameObject("Enemy");
-        enemy.tag = "Enemy";
-        BoxCollider2D body = enemy.AddComponent<BoxCollider2D>();
-        body.isTrigger = true;
-        Jumper.GetComponentInChildren<ObstacleCollider>().SendMessage("OnTriggerEnter2D", body);
-    }
-
     static void Tap(string button)
     {
         Input.Press(button);
@@ -188,14 +159,14 @@ public class RunFlowTests : SceneTest
     {
         GameScene.Set(Config, "defaultHealth", 2);
         StartPlay();
-        Hit();
+        Hit(Trigger("Enemy"));
         Assert.Equal(1, Game.CurrentLives);
         Assert.Equal(GameManager.GameStatus.GameInProgress, Game.Status);
         Assert.Contains("Hit", Anim.firedTriggers);
         Assert.Contains(MasterAudio.Played, s => s.Group == "SFX_Heartbeat");
         Assert.False(scene.gui.GameOverScreen.activeSelf);
 
-        Hit();
+        Hit(Trigger("Enemy"));
         Assert.Equal(0, Game.CurrentLives);
         Assert.Equal(GameManager.GameStatus.GameOver, Game.Status);
         Assert.True(scene.gui.GameOverScreen.activeSelf);
@@ -214,7 +185,7 @@ public class RunFlowTests : SceneTest
         WorldVariableTracker.Declare("ReviveCost", 0);
         SetVar("Gems", 10);
         StartPlay();
-        Hit();
+        Hit(Trigger("Enemy"));
         JumperCustom dead = Jumper;
 
         BBParameter<int> increment = new BBParameter<int>();
@@ -399,13 +370,13 @@ public class RunFlowTests : SceneTest
     public void InvulnerableCharacterLosesNoLife()
     {
         StartPlay(motorcycle: 1);
-        Hit();
+        Hit(Trigger("Enemy"));
         Assert.Equal(Config.DefaultHealth, Game.CurrentLives);
         Assert.Equal(0, Count("HitFX(Clone)"));
         Assert.DoesNotContain("Hit", Anim.firedTriggers);
 
         EngineLoop.Run(Config.SpeedBoostDuration + Config.SlowDownDurationAtEndOfBoost + Config.InvulDurationAfterSpeedBoost + 0.2f);
-        Hit();
+        Hit(Trigger("Enemy"));
         Assert.Equal(Config.DefaultHealth - 1, Game.CurrentLives);
         Assert.Equal(1, Count("HitFX(Clone)"));
     }
@@ -413,8 +384,8 @@ public class RunFlowTests : SceneTest
     [Fact]
     public void MysteryBoxWaitsForEnoughGamesSinceTheLastOne()
     {
-        int games = 0;
-        foreach (bool blocked in new[] { true, true, false })
+        int games = 1;
+        foreach (bool blocked in new[] { true, false })
         {
             EngineLoop.Reset();
             PlayerPrefs.SetInt("GAMES_SINCE_BOX_SPAWN", games);

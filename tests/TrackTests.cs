@@ -1,14 +1,11 @@
 using System.Linq;
-using DarkTonic.CoreGameKit;
 using DarkTonic.MasterAudio;
 using Lantevia.Games;
 using MoreMountains.InfiniteRunnerEngine;
 using PathologicalGames;
 using Spine.Unity;
-using TMPro;
 using UnityEngine;
 using UnityEngine.Events;
-using UnityEngine.UI;
 using Xunit;
 
 public class TrackTests : SceneTest
@@ -18,7 +15,6 @@ public class TrackTests : SceneTest
     SpawnPool KeyPool => PoolManager.Pools["KeyItemSpawner"];
     Sector Transition => scene.eventConfig.transitionSectorPrefab;
 
-    static int Var(string name) => WorldVariableTracker.GetWorldVariable(name).CurrentIntValue;
     static string LastSound => MasterAudio.Played.Last().Group;
 
     static SpawnPool Pool(string name, params GameObject[] prefabs)
@@ -35,22 +31,8 @@ public class TrackTests : SceneTest
         Pool("KeyItemSpawner", scene.eventConfig.keyItems.Select(k => k.gameObject).ToArray());
         scene.level.mysteryBoxFX = GameScene.Make("BoxFX");
         Pool("VFXSpawner", scene.jumperPrefab.itemGetParticle, scene.level.mysteryBoxFX);
-        GameObject icon = GameScene.Make("Icon"), ui = GameScene.Make("HUD");
-        KeyItem k = icon.AddComponent<KeyItem>();
-        (k.grayer, k.checkMark, k.image) = (icon.AddComponent<_2dxFX_GrayScale>(), GameScene.Child<Image>(icon, "Check"), icon.AddComponent<Image>());
-        hud = ui.AddComponent<GameUIManager>();
-        (hud.uiSpawner, hud.keyItemsDisplay) = (Pool("UISpawner", icon), "Icon");
-        hud.keyItemsGroup = GameScene.Child<GridLayoutGroup>(ui, "KeyItems");
-        hud.starsText = GameScene.Child<TextMeshProUGUI>(ui, "Stars");
-        ui.SetActive(true);
+        hud = Hud();
         (scene.level.OnTransition = new DispatchEventKeyItemArray()).AddListener(hud.ShowKeyItems);
-    }
-
-    // Intro and loadout done: without a boost, event 0 (Bucket, Hose) starts.
-    void Play()
-    {
-        StartRun();
-        scene.level.HandleBoosts();
     }
 
     static KeyItemLocation Loc(Sector sector)
@@ -70,16 +52,6 @@ public class TrackTests : SceneTest
         go.SetActive(false);
         return go;
     }
-
-    static Collider2D Trigger(string tag)
-    {
-        GameObject go = Part(new GameObject(tag), tag, tag);
-        go.SetActive(true);
-        return go.GetComponent<Collider2D>();
-    }
-
-    void Hit(Component other, string message = "OnTriggerEnter2D")
-        => scene.Jumper.GetComponentInChildren<ObstacleCollider>().SendMessage(message, other.GetComponent<Collider2D>());
 
     Sector[] LiveSectors() => scene.pool.GetWaitingPool().GetComponentsInChildren<Sector>();
 
@@ -106,7 +78,7 @@ public class TrackTests : SceneTest
         Transition.eventTargets.Add(Part(Transition.gameObject, "Target"));
         Transition.mysteryBoxLocations.Add(Part(Transition.gameObject, "Box"));
         scene.boxConfig.chanceForSpawn = 99;
-        Play();
+        StartPlay();
         EngineLoop.Run(2f);
 
         Sector live = Assert.Single(LiveSectors());
@@ -123,7 +95,7 @@ public class TrackTests : SceneTest
     {
         Track();
         Loc(Transition);
-        Play();
+        StartPlay();
         Hit(Trigger("Transition"));
         EngineLoop.Run(2f);
         EventKeyItem first = LiveSectors()[0].GetComponentInChildren<EventKeyItem>();
@@ -148,13 +120,13 @@ public class TrackTests : SceneTest
     {
         Track();
         AchievementsTracker goals = scene.gameManager.gameObject.AddComponent<AchievementsTracker>();
-        goals.allGoals = new[] { "citizens", "stars" }.Select(n => new Goals { name = n, prefsMapping = n, mapping = new Goals_Item_AchvKey_Mapping[0] }).ToArray();
+        goals.allGoals = new[] { Goal("citizens"), Goal("stars") };
         EventGroup group = GameScene.Make("Citizen").AddComponent<EventGroup>();
         (group.animators, group.triggerName, group.resetName) = (new[] { group.gameObject.AddComponent<Animator>() }, "rescued", "reset");
         (group.OnPlayerEnter = new UnityEvent()).AddListener(() => MasterAudio.PlaySoundAndForget("Cheer"));
         group.childTrigger = Part(group.gameObject, "Target", "EventTarget");
         group.childTrigger.AddComponent<EventGroupTrigger>().parentEvent = group;
-        Play();
+        StartPlay();
         group.gameObject.SetActive(true);
 
         Hit(group.childTrigger.transform);
@@ -174,7 +146,7 @@ public class TrackTests : SceneTest
         basic.mysteryBoxLocations.Add(Part(basic.gameObject, "Box0", "MysteryBox"));
         basic.mysteryBoxLocations.Add(Part(basic.gameObject, "Box1", "MysteryBox"));
         scene.boxConfig.chanceForSpawn = 99;
-        Play();
+        StartPlay();
         scene.sectorFSM.SetState("Base Sector");
         EngineLoop.Run(3f);
         GameObject[] boxes = LiveSectors().SelectMany(s => s.mysteryBoxLocations).ToArray();
@@ -191,7 +163,6 @@ public class TrackTests : SceneTest
     [Fact]
     public void ObstacleVariesOnEnableAndIsBashedOnlyByTheMotorcycle()
     {
-        WorldVariableTracker.GetWorldVariable("MotorcycleBoost").CurrentIntValue = 1;
         CameraShake shake = Camera.main.gameObject.AddComponent<CameraShake>();
         MotorcycleCollider bike = scene.jumperPrefab.motorcycleCollider.GetComponent<MotorcycleCollider>();
         (bike.hitFx, bike.OnBashed) = (GameScene.Make("BashFX"), new UnityEvent());
@@ -207,7 +178,7 @@ public class TrackTests : SceneTest
         ObstacleTrigger near = GameScene.Child<ObstacleTrigger>(rock, "Near");
         near.gameObject.AddComponent<CircleCollider2D>();
         (near.animator, near.TagToCompare, near.TriggerAnimName, near.colliderOffSet) = (look.ownAnimator, "Player", "attack", 0.2f);
-        Play();
+        StartPlay(motorcycle: 1);
         rock.SetActive(true);
         EngineLoop.Run(0.1f);
         Assert.Contains(look.ownRenderer.sprite, look.obstacleSprites);
@@ -234,7 +205,7 @@ public class TrackTests : SceneTest
     public void ApplauseSoundAndTransitionTagsRaiseTheirEvents()
     {
         Track();
-        Play();
+        StartPlay();
         Collider2D applause = Trigger("Applause"), sound = Trigger("Sound");
         (applause.gameObject.AddComponent<ApplauseTrigger>().onTrigger = new UnityEvent()).AddListener(() => MasterAudio.PlaySoundAndForget("Applause"));
         (sound.gameObject.AddComponent<PlaySoundTrigger>().onTrigger = new UnityEvent()).AddListener(() => MasterAudio.PlaySoundAndForget("Siren"));
@@ -254,7 +225,7 @@ public class TrackTests : SceneTest
         switcher.jumper = scene.jumperPrefab;
         SpriteShadow[] shadows = new[] { "Normal", "Bike", "Slide" }.Select(n => Shadow(switcher.gameObject, n, body.transform)).ToArray();
         (switcher.shadowNormal, switcher.shadowBike, switcher.shadowSlide) = (shadows[0], shadows[1], shadows[2]);
-        Play();
+        StartPlay();
         EngineLoop.Run(0.5f);
         shadows = scene.Jumper.GetComponentsInChildren<SpriteShadow>();
         string On() => string.Concat(shadows.Select(s => s.enabled && s.ownRenderer.enabled ? "1" : s.enabled || s.ownRenderer.enabled ? "?" : "0"));
@@ -304,7 +275,7 @@ public class TrackTests : SceneTest
         Transition.mysteryBoxLocations.Add(Part(Transition.gameObject, "Box"));
         scene.config.inbetweenKeySectorCount = 3;
         scene.spawner.Gap = 1e6f;
-        Play();
+        StartPlay();
         bool[] placed = Enumerable.Range(0, 5).Select(_ => Object.Instantiate(Transition).keyItemLocations[0].GetComponent<KeyItemLocation>().objectReference != null).ToArray();
         Assert.Equal(new[] { true, false, false, true, false }, placed);
 
@@ -332,7 +303,7 @@ public class TrackTests : SceneTest
         scene.spawner.Gap = 1e6f;
         EngineLoop.Step(0.02f);
         Sector live = Object.Instantiate(Transition, scene.pool.GetWaitingPool().transform);
-        Play();
+        StartPlay();
         Hit(Trigger("Transition"));
         EventKeyItem Spawn(string name) => KeyPool.Spawn(name).GetComponent<EventKeyItem>();
         EventKeyItem hose = scene.eventConfig.keyItems[1], picked = Spawn("Bucket"), copy = Spawn("Bucket");

@@ -24,7 +24,7 @@ namespace DG.Tweening
 
         public static Tweener To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
         {
-            return Add(new Tweener { get = () => getter(), set = v => setter(v), endValue = endValue, duration = duration });
+            return Add(new Tweener { get = getter, set = setter, endValue = endValue, duration = duration });
         }
 
         /// <summary>Tweens only the alpha of the colour; the rest is read afresh on each step.</summary>
@@ -75,7 +75,7 @@ namespace DG.Tweening
     {
         /// <summary>Length of one loop, in seconds.</summary>
         internal float duration;
-        /// <summary>Loops to play; -1 for ever.</summary>
+        /// <summary>Loops to play.</summary>
         internal int loops = 1;
         internal bool autoKill = true, isPlaying = true, complete, killed;
         internal TweenCallback onComplete;
@@ -88,7 +88,7 @@ namespace DG.Tweening
             {
                 return;
             }
-            int total = loops < 0 ? int.MaxValue : Math.Max(loops, 1);
+            int total = Math.Max(loops, 1);
             float left = dt;
             while (true)
             {
@@ -108,7 +108,7 @@ namespace DG.Tweening
                 }
                 pos = 0f;
                 Rewind();
-                if (left <= 0f || duration <= 0f && loops < 0)
+                if (left <= 0f)
                 {
                     return;
                 }
@@ -144,8 +144,6 @@ namespace DG.Tweening
         internal bool started;
         internal Ease ease = Ease.OutQuad;
 
-        internal Tweener() { }
-
         /// <summary>The start value is read when the tween first plays.</summary>
         internal override void Render(float to)
         {
@@ -176,8 +174,6 @@ namespace DG.Tweening
         }
 
         readonly List<Item> items = new List<Item>();
-
-        internal Sequence() { }
 
         /// <summary>Adds the tween (one loop of it) at the end.</summary>
         public Sequence Append(Tween t)
@@ -232,7 +228,6 @@ namespace DG.Tweening
 
     public static class TweenExtensions
     {
-        /// <summary>-1 loops for ever.</summary>
         public static T SetLoops<T>(this T t, int loops) where T : Tween
         {
             t.loops = loops;

@@ -6,15 +6,13 @@ namespace DarkTonic.CoreGameKit
 {
     public class InGameWorldVariable
     {
-        public readonly string Name;
         public readonly int? MinValue, MaxValue;
 
         /// <summary>The value; a plain set is not held within min and max.</summary>
         public int CurrentIntValue { get; set; }
 
-        internal InGameWorldVariable(string name, int? min, int? max)
+        internal InGameWorldVariable(int? min, int? max)
         {
-            Name = name;
             MinValue = min;
             MaxValue = max;
         }
@@ -37,12 +35,11 @@ namespace DarkTonic.CoreGameKit
         static WorldVariableTracker() { UnityEngine.EngineLoop.Resetting += variables.Clear; }
 
         /// <summary>Stand-in only: declares (or replaces) a world variable, as a scene would.</summary>
-        public static InGameWorldVariable Declare(string name, int startValue, int? min = null, int? max = null)
+        public static void Declare(string name, int startValue, int? min = null, int? max = null)
         {
-            var variable = new InGameWorldVariable(name, min, max);
+            var variable = new InGameWorldVariable(min, max);
             variable.SetIntValueIfAllowed(startValue);
             variables[name] = variable;
-            return variable;
         }
 
         /// <summary>The declared variable of that name, or null.</summary>

@@ -8,8 +8,8 @@ namespace HedgehogTeam.EasyTouch
     {
         public enum SwipeDirection { None, Left, Right, Up, Down }
 
-        /// <summary>Stand-in only: which event a host touch raises.</summary>
-        public enum Evt { TouchStart, TouchDown, TouchUp, LongTapStart, LongTap, LongTapEnd, SimpleTap }
+        /// <summary>Stand-in only: which event a host touch raises (the game's tap handlers are empty).</summary>
+        public enum Evt { TouchStart, TouchDown, TouchUp }
 
         public delegate void GestureHandler(Gesture gesture);
 
@@ -29,11 +29,7 @@ namespace HedgehogTeam.EasyTouch
             {
                 Evt.TouchStart => On_TouchStart,
                 Evt.TouchDown => On_TouchDown,
-                Evt.TouchUp => On_TouchUp,
-                Evt.LongTapStart => On_LongTapStart,
-                Evt.LongTap => On_LongTap,
-                Evt.LongTapEnd => On_LongTapEnd,
-                _ => On_SimpleTap,
+                _ => On_TouchUp,
             };
             handler?.Invoke(gesture);
         }

@@ -26,21 +26,18 @@ namespace HutongGames.PlayMaker
     {
         public string Value;
         public static implicit operator FsmString(string value) { return new FsmString { Value = value }; }
-        public override string ToString() { return Value; }
     }
 
     public class FsmInt
     {
         public int Value;
         public static implicit operator FsmInt(int value) { return new FsmInt { Value = value }; }
-        public override string ToString() { return Value.ToString(); }
     }
 
     [AttributeUsage(AttributeTargets.Class)]
     public class ActionCategoryAttribute : Attribute
     {
-        public readonly string category;
-        public ActionCategoryAttribute(string category) { this.category = category; }
+        public ActionCategoryAttribute(string category) { }
     }
 
     [AttributeUsage(AttributeTargets.Field)]

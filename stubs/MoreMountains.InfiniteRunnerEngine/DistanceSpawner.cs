@@ -1,18 +1,16 @@
 // Stand-in for the Infinite Runner Engine's DistanceSpawner: each time the level's distance has
 // grown by Gap since the last spawn, takes an object from the ObjectPooler on this GameObject,
 // places it at the spawner and activates it.
-using MoreMountains.Tools;
 using UnityEngine;
 
 namespace MoreMountains.InfiniteRunnerEngine
 {
-    public class DistanceSpawner : MonoBehaviour
+    public abstract class DistanceSpawner : MonoBehaviour
     {
         /// <summary>Distance travelled between two spawns.</summary>
         public float Gap = 10f;
 
         protected float _lastSpawnDistance;
-        protected ObjectPooler _objectPooler;
 
         protected virtual void Update()
         {
@@ -31,14 +29,7 @@ namespace MoreMountains.InfiniteRunnerEngine
             spawned.SetActive(true);
         }
 
-        /// <summary>The object to spawn: by default the next free one of this GameObject's pool.</summary>
-        protected virtual GameObject GetSpawnable()
-        {
-            if (_objectPooler == null)
-            {
-                _objectPooler = GetComponent<ObjectPooler>();
-            }
-            return _objectPooler.GetPooledGameObject();
-        }
+        /// <summary>The object to spawn (DistanceSpawnerCustom: from the PoolHelper on this GameObject).</summary>
+        protected abstract GameObject GetSpawnable();
     }
 }

@@ -15,8 +15,7 @@ namespace MoreMountains.InfiniteRunnerEngine
         public int CurrentLives { get; protected set; }
         public GameStatus Status { get; protected set; }
         /// <summary>The run's points, raised each frame while AutoIncrementScore is on.</summary>
-        public float Points { get; protected set; }
-
+        protected float _points;
         protected bool _autoIncrementScore;
         protected GameStatus _statusBeforePause;
         protected float _timeScaleBeforePause = 1f;
@@ -51,11 +50,11 @@ namespace MoreMountains.InfiniteRunnerEngine
             {
                 return;
             }
-            Points += gameConfig.PointsPerSecond * Time.deltaTime;
+            _points += gameConfig.PointsPerSecond * Time.deltaTime;
             InGameWorldVariable score = WorldVariableTracker.GetWorldVariable("Score");
             if (score != null)
             {
-                score.CurrentIntValue = (int)Points;
+                score.CurrentIntValue = (int)_points;
             }
         }
 

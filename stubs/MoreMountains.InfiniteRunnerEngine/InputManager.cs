@@ -1,30 +1,18 @@
 // Stand-in for the Infinite Runner Engine's InputManager: buttons become actions on every current
 // character (Up, Down, MainAction) or toggle the pause. Left and Right have no receiver in this game.
 using System;
-using UnityEngine;
 
 namespace MoreMountains.InfiniteRunnerEngine
 {
-    public class InputManager : MoreMountains.Tools.Singleton<InputManager>
+    public abstract class InputManager : MoreMountains.Tools.Singleton<InputManager>
     {
         protected virtual void Update()
         {
             HandleKeyboard();
         }
 
-        protected virtual void HandleKeyboard()
-        {
-            if (Input.GetButtonDown("Pause")) { PauseButtonDown(); }
-            if (Input.GetButtonDown("MainAction")) { MainActionButtonDown(); }
-            if (Input.GetButtonUp("MainAction")) { MainActionButtonUp(); }
-            if (Input.GetButton("MainAction")) { MainActionButtonPressed(); }
-            if (Input.GetButtonDown("Up")) { UpButtonDown(); }
-            if (Input.GetButtonUp("Up")) { UpButtonUp(); }
-            if (Input.GetButton("Up")) { UpButtonPressed(); }
-            if (Input.GetButtonDown("Down")) { DownButtonDown(); }
-            if (Input.GetButtonUp("Down")) { DownButtonUp(); }
-            if (Input.GetButton("Down")) { DownButtonPressed(); }
-        }
+        /// <summary>Polls the buttons; the game's InputManagerCustom supplies it.</summary>
+        protected abstract void HandleKeyboard();
 
         /// <summary>Runs the action on each current character (a copy of the list, so a death may change it).</summary>
         protected virtual void ForEachCharacter(Action<PlayableCharacter> action)

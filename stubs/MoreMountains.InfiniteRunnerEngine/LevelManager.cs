@@ -6,7 +6,7 @@ using UnityEngine;
 
 namespace MoreMountains.InfiniteRunnerEngine
 {
-    public class LevelManager : MoreMountains.Tools.Singleton<LevelManager>
+    public abstract class LevelManager : MoreMountains.Tools.Singleton<LevelManager>
     {
         /// <summary>Character prefabs, instantiated at their own positions when the level starts.</summary>
         public List<PlayableCharacter> PlayableCharacters = new List<PlayableCharacter>();
@@ -25,16 +25,14 @@ namespace MoreMountains.InfiniteRunnerEngine
 
         protected virtual void Start()
         {
-            _started = DateTime.UtcNow;
-            Speed = InitialSpeed;
             InstantiateCharacters();
             PrepareStart();
         }
 
-        protected virtual void PrepareStart()
-        {
-            GameManager.Instance.SetStatus(GameManager.GameStatus.GameInProgress);
-        }
+        // The game's LevelManagerCustom supplies these (it calls none of the engine's own versions).
+        protected abstract void PrepareStart();
+        public abstract void Update();
+        protected abstract void AllCharactersAreDead();
 
         /// <summary>Adds one live copy of each character prefab to CurrentPlayableCharacters.</summary>
         public virtual void InstantiateCharacters()
@@ -43,16 +41,6 @@ namespace MoreMountains.InfiniteRunnerEngine
             {
                 GameObject copy = Instantiate(prefab.gameObject);
                 CurrentPlayableCharacters.Add(copy.GetComponent<PlayableCharacter>());
-            }
-        }
-
-        public virtual void Update()
-        {
-            GameManager.GameStatus status = GameManager.Instance.Status;
-            if (status == GameManager.GameStatus.GameInProgress || status == GameManager.GameStatus.SpeedBoosting)
-            {
-                DistanceTraveled += Speed * Time.deltaTime;
-                RunningTime += Time.deltaTime;
             }
         }
 
@@ -72,15 +60,6 @@ namespace MoreMountains.InfiniteRunnerEngine
             if (CurrentPlayableCharacters.Count == 0)
             {
                 AllCharactersAreDead();
-            }
-        }
-
-        protected virtual void AllCharactersAreDead()
-        {
-            GameManager.Instance.SetStatus(GameManager.GameStatus.GameOver);
-            if (GUIManager.Instance != null)
-            {
-                GUIManager.Instance.SetGameOverScreen(true);
             }
         }
     }

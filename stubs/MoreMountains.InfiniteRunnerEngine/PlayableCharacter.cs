@@ -2,11 +2,10 @@
 // the grounded flag, animator updates, a fixed x, death by the level's bounds and the input
 // actions that subclasses (the game's JumperCustom) fill in.
 using UnityEngine;
-using MoreMountains.Tools;
 
 namespace MoreMountains.InfiniteRunnerEngine
 {
-    public class PlayableCharacter : MonoBehaviour
+    public abstract class PlayableCharacter : MonoBehaviour
     {
         /// <summary>Layers the ground raycast hits (keep the character's own colliders off them).</summary>
         public LayerMask GroundLayerMask;
@@ -18,28 +17,20 @@ namespace MoreMountains.InfiniteRunnerEngine
         protected bool _grounded;
         protected float _groundDistanceTolerance = 0.05f;
         protected RigidbodyInterface _rigidbodyInterface;
-        protected Animator _animator;
         protected Vector3 _initialPosition;
 
         protected virtual void Awake()
         {
             _rigidbodyInterface = new RigidbodyInterface(GetComponent<Rigidbody2D>());
-            _animator = GetComponent<Animator>();
             _initialPosition = transform.position;
         }
 
-        protected virtual void Start()
-        {
-            ComputeDistanceToTheGround();
-        }
-
-        protected virtual void Update()
-        {
-            ComputeDistanceToTheGround();
-            UpdateAnimator();
-            ResetPosition();
-            CheckDeathConditions();
-        }
+        // The game's JumperCustom supplies these (it calls none of the engine's own versions).
+        protected abstract void Start();
+        protected abstract void Update();
+        protected abstract bool DetermineIfGroudedConditionsAreMet();
+        protected abstract void UpdateAllMecanimAnimators();
+        protected abstract void CheckDeathConditions();
 
         protected virtual void ComputeDistanceToTheGround()
         {
@@ -48,23 +39,9 @@ namespace MoreMountains.InfiniteRunnerEngine
             _grounded = DetermineIfGroudedConditionsAreMet();
         }
 
-        protected virtual bool DetermineIfGroudedConditionsAreMet()
-        {
-            return DistanceToTheGround >= 0f && DistanceToTheGround <= _groundDistanceTolerance;
-        }
-
         protected virtual void UpdateAnimator()
         {
             UpdateAllMecanimAnimators();
-        }
-
-        protected virtual void UpdateAllMecanimAnimators()
-        {
-            if (_animator != null)
-            {
-                MMAnimator.UpdateAnimatorBool(_animator, "Grounded", _grounded);
-                MMAnimator.UpdateAnimatorFloat(_animator, "VerticalSpeed", _rigidbodyInterface.Velocity.y);
-            }
         }
 
         /// <summary>Puts the character back on its starting x; y and z stay.</summary>
@@ -72,14 +49,6 @@ namespace MoreMountains.InfiniteRunnerEngine
         {
             Vector3 position = transform.position;
             transform.position = new Vector3(_initialPosition.x, position.y, position.z);
-        }
-
-        protected virtual void CheckDeathConditions()
-        {
-            if (LevelManager.Instance != null && LevelManager.Instance.CheckDeathCondition(GetPlayableCharacterBounds()))
-            {
-                LevelManager.Instance.KillCharacter(this);
-            }
         }
 
         /// <summary>Its collider's box, or its position when it has no collider.</summary>

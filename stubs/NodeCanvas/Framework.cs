@@ -34,7 +34,6 @@ namespace NodeCanvas.Framework
         public bool? Result { get; private set; }
 
         protected virtual string info { get { return GetType().Name; } }
-        public override string ToString() { return info; }
 
         /// <summary>
         /// Starts the action: returns null while it keeps running (the loop then ticks it), else its
@@ -89,26 +88,24 @@ namespace NodeCanvas.Framework
     public abstract class ConditionTask
     {
         bool? yielded;
-
-        public bool IsEnabled { get; private set; }
+        bool enabled;
 
         protected virtual string info { get { return GetType().Name; } }
-        public override string ToString() { return info; }
 
         public void Enable()
         {
-            if (IsEnabled)
+            if (enabled)
                 return;
-            IsEnabled = true;
+            enabled = true;
             yielded = null;
             OnEnable();
         }
 
         public void Disable()
         {
-            if (!IsEnabled)
+            if (!enabled)
                 return;
-            IsEnabled = false;
+            enabled = false;
             OnDisable();
         }
 

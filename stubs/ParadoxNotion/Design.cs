@@ -7,15 +7,13 @@ namespace ParadoxNotion.Design
     [AttributeUsage(AttributeTargets.Class)]
     public class CategoryAttribute : Attribute
     {
-        public readonly string category;
-        public CategoryAttribute(string category) { this.category = category; }
+        public CategoryAttribute(string category) { }
     }
 
     [AttributeUsage(AttributeTargets.Class)]
     public class IconAttribute : Attribute
     {
-        public readonly string iconName;
-        public IconAttribute(string iconName, bool flag = false) { this.iconName = iconName; }
+        public IconAttribute(string iconName, bool flag = false) { }
     }
 
     /// <summary>The field must be set.</summary>

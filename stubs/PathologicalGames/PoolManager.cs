@@ -16,28 +16,23 @@ namespace PathologicalGames
 
     public class SpawnPool : MonoBehaviour
     {
-        /// <summary>The name it registers under; the GameObject's name when empty.</summary>
-        public string poolName;
         /// <summary>The prefabs it spawns copies of, found by name.</summary>
         public List<Transform> prefabs = new List<Transform>();
 
         readonly Dictionary<Transform, string> spawned = new Dictionary<Transform, string>();
         readonly Dictionary<string, List<Transform>> despawned = new Dictionary<string, List<Transform>>();
 
+        /// <summary>Registers under its GameObject's name.</summary>
         void Awake()
         {
-            if (string.IsNullOrEmpty(poolName))
-            {
-                poolName = gameObject.name;
-            }
-            PoolManager.Pools[poolName] = this;
+            PoolManager.Pools[name] = this;
         }
 
         void OnDestroy()
         {
-            if (PoolManager.Pools.TryGetValue(poolName, out var p) && p == this)
+            if (PoolManager.Pools.TryGetValue(name, out var p) && p == this)
             {
-                PoolManager.Pools.Remove(poolName);
+                PoolManager.Pools.Remove(name);
             }
         }
 
@@ -59,7 +54,7 @@ namespace PathologicalGames
                 var prefab = prefabs.Find(p => p != null && p.name == prefabName);
                 if (prefab == null)
                 {
-                    throw new System.ArgumentException("Pool " + poolName + " has no prefab " + prefabName);
+                    throw new System.ArgumentException("Pool " + name + " has no prefab " + prefabName);
                 }
                 t = Instantiate(prefab.gameObject).transform;
                 t.name = prefabName;
@@ -75,7 +70,7 @@ namespace PathologicalGames
         {
             if (!spawned.Remove(instance, out var prefabName))
             {
-                Debug.LogWarning("Pool " + poolName + " did not spawn " + instance.name);
+                Debug.LogWarning("Pool " + name + " did not spawn " + instance.name);
                 return;
             }
             if (!despawned.TryGetValue(prefabName, out var free))

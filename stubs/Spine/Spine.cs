@@ -115,12 +115,10 @@ namespace Spine
         public virtual Attachment Copy() => (Attachment)MemberwiseClone();
     }
 
-    /// <summary>The part of a texture an attachment shows: here a sprite, and its size in pixels.</summary>
+    /// <summary>The part of a texture an attachment shows: here a sprite.</summary>
     public class AtlasRegion
     {
-        public string name;
         public Sprite sprite;
-        public float width, height;
     }
 
     /// <summary>A picture placed at an offset, with a size, rotation and scale, in skeleton units.</summary>

@@ -22,7 +22,7 @@ namespace Spine.Unity
     {
         public SkeletonDataAsset skeletonDataAsset;
         /// <summary>Null without a data asset.</summary>
-        [NonSerialized] public Skeleton skeleton;
+        public Skeleton skeleton;
 
         public Skeleton Skeleton
         {
@@ -47,7 +47,6 @@ namespace Spine.Unity
     }
 
     /// <summary>Marks a string field as naming a Spine event.</summary>
-    [AttributeUsage(AttributeTargets.Field)]
     public class SpineEvent : Attribute
     {
     }
@@ -67,7 +66,7 @@ namespace Spine.Unity.Modules.AttachmentTools
             float ppu = sprite.pixelsPerUnit;
             var a = new RegionAttachment(sprite.name)
             {
-                Region = new AtlasRegion { name = sprite.name, sprite = sprite, width = r.width, height = r.height },
+                Region = new AtlasRegion { sprite = sprite },
                 Width = r.width / ppu,
                 Height = r.height / ppu,
                 X = (r.width / 2f - sprite.pivot.x) / ppu,

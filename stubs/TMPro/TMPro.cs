@@ -1,12 +1,13 @@
-// Stand-in for TextMeshPro's TMPro: text components that hold their text (and colour, from
-// Graphic); nothing is laid out or drawn.
+// Stand-in for TextMeshPro's TMPro: text components that hold their text; nothing is laid out or
+// drawn.
+using UnityEngine;
 using UnityEngine.UI;
 
 namespace TMPro
 {
-    public abstract class TMP_Text : MaskableGraphic
+    public abstract class TMP_Text : MonoBehaviour
     {
-        public virtual string text { get; set; } = string.Empty;
+        public string text { get; set; } = string.Empty;
     }
 
     /// <summary>Text on a UI canvas.</summary>

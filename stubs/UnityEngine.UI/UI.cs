@@ -1,56 +1,25 @@
-// Stand-in for Unity's UnityEngine.UI: graphics keep their colour and sprite, selectables their
-// interactable flag; a Button runs onClick when clicked while active and interactable. Nothing is
-// drawn or laid out, and no pointer is cast at the graphics.
-using System;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-
+// Stand-in for Unity's UnityEngine.UI: images keep their colour and sprite, selectables their
+// interactable flag. Nothing is drawn or laid out, and no pointer is cast at the graphics.
 namespace UnityEngine.UI
 {
-    public abstract class Graphic : UIBehaviour
+    public class Image : MonoBehaviour
     {
-        public virtual Color color { get; set; } = Color.white;
-    }
-
-    public abstract class MaskableGraphic : Graphic
-    {
-    }
-
-    public class Image : MaskableGraphic
-    {
+        public Color color { get; set; } = Color.white;
         public Sprite sprite { get; set; }
     }
 
-    public class Selectable : UIBehaviour
+    public class Selectable : MonoBehaviour
     {
         public bool interactable { get; set; } = true;
     }
 
-    public class Button : Selectable, IPointerClickHandler
-    {
-        [Serializable]
-        public class ButtonClickedEvent : UnityEvent
-        {
-        }
-
-        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
-
-        public virtual void OnPointerClick(PointerEventData eventData)
-        {
-            if (enabled && gameObject.activeInHierarchy && interactable)
-            {
-                onClick.Invoke();
-            }
-        }
-    }
-
     /// <summary>Lays out its children in a grid (nothing is laid out here).</summary>
-    public class GridLayoutGroup : UIBehaviour
+    public class GridLayoutGroup : MonoBehaviour
     {
     }
 
     /// <summary>Finds the canvas graphics under a pointer (no pointer is cast here).</summary>
-    public class GraphicRaycaster : UIBehaviour
+    public class GraphicRaycaster : MonoBehaviour
     {
     }
 }

@@ -48,35 +48,24 @@ namespace UnityEngine
     public static class Screen
     {
         public static int width { get; set; } = 1080;
-        public static int height { get; set; } = 1920;
     }
 
     public static class Debug
     {
-        public static void Log(object message, Object context = null) => Console.WriteLine(message);
+        public static void Log(object message) => Console.WriteLine(message);
         public static void LogWarning(object message, Object context = null) => Console.WriteLine("Warning: " + message);
-        public static void LogError(object message, Object context = null) => Console.WriteLine("Error: " + message);
+        public static void LogError(object message) => Console.WriteLine("Error: " + message);
         public static void LogException(Exception exception) => Console.WriteLine("Exception: " + exception);
     }
 
     public static class PlayerPrefs
     {
-        static readonly Dictionary<string, object> store = new Dictionary<string, object>();
+        static readonly Dictionary<string, int> store = new Dictionary<string, int>();
 
         public static void SetInt(string key, int value) => store[key] = value;
-        public static void SetFloat(string key, float value) => store[key] = value;
-        public static void SetString(string key, string value) => store[key] = value;
-        public static int GetInt(string key, int defaultValue = 0) => store.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
-        public static float GetFloat(string key, float defaultValue = 0f) => store.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
-        public static string GetString(string key, string defaultValue = "") => store.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
+        public static int GetInt(string key) => store.GetValueOrDefault(key);
         public static bool HasKey(string key) => store.ContainsKey(key);
-        public static void DeleteKey(string key) => store.Remove(key);
         public static void DeleteAll() => store.Clear();
-
-        /// <summary>The store lives in memory only, so there is nothing to write.</summary>
-        public static void Save()
-        {
-        }
     }
 
     public static class Resources
@@ -96,21 +85,11 @@ namespace UnityEngine
             }
         }
 
-        public static Object[] LoadAll(string path) => LoadAll<Object>(path);
-
         /// <summary>The live assets registered in that folder or below it, in the order registered.</summary>
-        public static T[] LoadAll<T>(string path) where T : Object
+        public static Object[] LoadAll(string path)
         {
             string p = path.Trim('/');
-            var found = new List<T>();
-            foreach ((string at, Object asset) in assets)
-            {
-                if ((p.Length == 0 || at == p || at.StartsWith(p + "/")) && asset is T t && t)
-                {
-                    found.Add(t);
-                }
-            }
-            return found.ToArray();
+            return assets.FindAll(a => (p.Length == 0 || a.path == p || a.path.StartsWith(p + "/")) && a.asset).ConvertAll(a => a.asset).ToArray();
         }
 
         internal static void Clear() => assets.Clear();

@@ -20,14 +20,14 @@ namespace UnityEngine
 
     public sealed class SpaceAttribute : Attribute
     {
-        public SpaceAttribute(float height = 8f)
+        public SpaceAttribute(float height)
         {
         }
     }
 
     public sealed class TextAreaAttribute : Attribute
     {
-        public TextAreaAttribute(int minLines = 3, int maxLines = 3)
+        public TextAreaAttribute(int minLines, int maxLines)
         {
         }
     }
@@ -41,8 +41,7 @@ namespace UnityEngine
 
     public sealed class CreateAssetMenuAttribute : Attribute
     {
-        public string menuName { get; set; }
-        public string fileName { get; set; }
+        public string menuName;
     }
 
     public sealed class RequireComponent : Attribute

@@ -13,27 +13,13 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
 
-        public string tag
-        {
-            get => gameObject.tag;
-            set => gameObject.tag = value;
-        }
+        public string tag => gameObject.tag;
 
         public bool CompareTag(string tag) => gameObject.CompareTag(tag);
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public T[] GetComponents<T>() => gameObject.GetComponents<T>();
-        public T GetComponentInChildren<T>(bool includeInactive = false) => gameObject.GetComponentInChildren<T>(includeInactive);
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
-
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            gameObject.SendMessage(methodName, value, options);
-        }
-
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            gameObject.BroadcastMessage(methodName, value, options);
-        }
+        public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
+        public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>();
+        public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);
     }
 
     public class Behaviour : Component
@@ -53,8 +39,6 @@ namespace UnityEngine
                 }
             }
         }
-
-        public bool isActiveAndEnabled => on && gameObject.activeInHierarchy;
 
         /// <summary>Brings the messages up to date: a first Awake, then OnEnable or OnDisable.</summary>
         internal void Sync()
@@ -113,8 +97,6 @@ namespace UnityEngine
             return c;
         }
 
-        public void StopCoroutine(IEnumerator routine) => Stop(c => c.routine == routine);
-        public void StopCoroutine(Coroutine routine) => Stop(c => c == routine);
         public void StopCoroutine(string methodName) => Stop(c => c.method == methodName);
         public void StopAllCoroutines() => Stop(c => true);
 
@@ -133,16 +115,6 @@ namespace UnityEngine
         public void Invoke(string methodName, float time)
         {
             EngineLoop.timers.Add(new EngineLoop.Timer { owner = this, name = methodName, due = Time.now + time });
-        }
-
-        public void CancelInvoke(string methodName = null)
-        {
-            EngineLoop.timers.RemoveAll(t => ReferenceEquals(t.owner, this) && (methodName == null || t.name == methodName));
-        }
-
-        public bool IsInvoking(string methodName = null)
-        {
-            return EngineLoop.timers.Exists(t => ReferenceEquals(t.owner, this) && (methodName == null || t.name == methodName));
         }
     }
 
@@ -184,7 +156,7 @@ namespace UnityEngine
 
         /// <summary>
         /// Calls the message on a MonoBehaviour; false if it has none. An exception is logged, as Unity
-        /// does, and a returned IEnumerator starts as a coroutine.
+        /// does.
         /// </summary>
         internal static bool Call(Component target, string name, object arg = null)
         {
@@ -195,11 +167,7 @@ namespace UnityEngine
             }
             try
             {
-                object r = m.Invoke(target, m.GetParameters().Length == 0 ? null : new[] { arg });
-                if (r is IEnumerator routine)
-                {
-                    ((MonoBehaviour)target).StartCoroutine(routine);
-                }
+                m.Invoke(target, m.GetParameters().Length == 0 ? null : new[] { arg });
             }
             catch (TargetInvocationException e)
             {

@@ -27,7 +27,7 @@ namespace UnityEngine
 
         /// <summary>
         /// One frame: Time and Input advance, FixedUpdate and the 2D bodies, Start (once, before the
-        /// first Update), Update, LateUpdate, coroutines, Invoke timers, then WaitForEndOfFrame.
+        /// first Update), Update, coroutines, Invoke timers, then WaitForEndOfFrame.
         /// </summary>
         public static void Step(float seconds)
         {
@@ -47,7 +47,6 @@ namespace UnityEngine
                 }
             }
             Send("Update");
-            Send("LateUpdate");
             Resume(false);
             foreach (Timer t in timers.ToArray())
             {
@@ -63,9 +62,10 @@ namespace UnityEngine
             Resume(true);
         }
 
-        /// <summary>Steps of <paramref name="step"/> seconds until <paramref name="seconds"/> have passed.</summary>
-        public static void Run(float seconds, float step = 1f / 60f)
+        /// <summary>Steps of 1/60 s until <paramref name="seconds"/> have passed.</summary>
+        public static void Run(float seconds)
         {
+            const float step = 1f / 60f;
             for (int n = (int)Math.Ceiling(seconds / step - 1e-4); n > 0; n--)
             {
                 Step(step);
@@ -113,7 +113,7 @@ namespace UnityEngine
 
         /// <summary>
         /// Destroys every object, stops coroutines and timers, resets Time, Input, PlayerPrefs, Screen,
-        /// Application, Resources, the scene name and gravity, then raises Resetting.
+        /// Application, Resources and the scene name, then raises Resetting.
         /// </summary>
         public static void Reset()
         {
@@ -140,25 +140,22 @@ namespace UnityEngine
             Input.Clear();
             PlayerPrefs.DeleteAll();
             Screen.width = 1080;
-            Screen.height = 1920;
             Application.Clear();
             Resources.Clear();
             SceneManager.Clear();
-            Physics2D.gravity = new Vector2(0f, -9.81f);
             Resetting?.Invoke();
         }
     }
 
     public static class Time
     {
-        internal static double now, unscaledNow;
+        internal static double now;
 
         /// <summary>Scaled seconds since the start.</summary>
         public static float time => (float)now;
-        public static float unscaledTime => (float)unscaledNow;
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float fixedDeltaTime => 0.02f;
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; private set; }
 
@@ -167,26 +164,20 @@ namespace UnityEngine
             deltaTime = seconds * timeScale;
             unscaledDeltaTime = seconds;
             now += deltaTime;
-            unscaledNow += seconds;
             frameCount++;
         }
 
         internal static void Clear()
         {
-            now = unscaledNow = 0;
+            now = 0;
             deltaTime = unscaledDeltaTime = 0f;
-            fixedDeltaTime = 0.02f;
             timeScale = 1f;
             frameCount = 0;
         }
     }
 
-    public class YieldInstruction
-    {
-    }
-
     /// <summary>Waits this many seconds of scaled time.</summary>
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
 
@@ -197,7 +188,7 @@ namespace UnityEngine
     }
 
     /// <summary>Resumes at the end of the frame, after coroutines and timers.</summary>
-    public sealed class WaitForEndOfFrame : YieldInstruction
+    public sealed class WaitForEndOfFrame
     {
     }
 
@@ -214,10 +205,9 @@ namespace UnityEngine
     }
 
     /// <summary>A running coroutine: a stack of iterators (a yielded IEnumerator runs nested).</summary>
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal readonly MonoBehaviour owner;
-        internal readonly IEnumerator routine;
         internal readonly string method;
         internal bool done;
         readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
@@ -228,19 +218,14 @@ namespace UnityEngine
         internal Coroutine(MonoBehaviour owner, IEnumerator routine, string method)
         {
             this.owner = owner;
-            this.routine = routine;
             this.method = method;
             stack.Push(routine);
         }
 
-        /// <summary>null, a number or anything else: the next frame; a Coroutine: when it is done.</summary>
+        /// <summary>WaitForSeconds: when its time has come; null, a number or anything else: the next frame.</summary>
         internal bool Ready(bool endOfFrame)
         {
-            if (done || wait is WaitForEndOfFrame != endOfFrame || !endOfFrame && Time.frameCount <= frame)
-            {
-                return false;
-            }
-            return wait is Coroutine c ? c.done : !(wait is WaitForSeconds) || Time.now >= until;
+            return !done && wait is WaitForEndOfFrame == endOfFrame && (endOfFrame || Time.frameCount > frame) && Time.now >= until;
         }
 
         internal void Resume()

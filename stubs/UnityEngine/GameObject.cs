@@ -6,20 +6,10 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum SendMessageOptions
-    {
-        RequireReceiver,
-        DontRequireReceiver
-    }
-
     public sealed class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
         internal bool dying;
-
-        public GameObject() : this("New Game Object")
-        {
-        }
 
         public GameObject(string name)
         {
@@ -74,7 +64,16 @@ namespace UnityEngine
             go.dying = true;
             foreach (Component c in go.components.ToArray())
             {
-                End(c);
+                if (c is Behaviour b)
+                {
+                    b.ending = true;
+                    b.Sync();
+                    if (b.awoken)
+                    {
+                        Messages.Call(b, "OnDestroy");
+                    }
+                }
+                c.dead = true;
             }
             foreach (Transform t in go.transform.children.ToArray())
             {
@@ -83,20 +82,6 @@ namespace UnityEngine
             EngineLoop.objects.Remove(go);
             EngineLoop.kept.Remove(go);
             go.dead = true;
-        }
-
-        internal static void End(Component c)
-        {
-            if (c is Behaviour b && !b.dead)
-            {
-                b.ending = true;
-                b.Sync();
-                if (b.awoken)
-                {
-                    Messages.Call(b, "OnDestroy");
-                }
-            }
-            c.dead = true;
         }
 
         /// <summary>Adds a component without running any of its messages.</summary>
@@ -108,14 +93,12 @@ namespace UnityEngine
             return c;
         }
 
-        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
-
         /// <summary>On an active object, Awake then OnEnable at once; otherwise when it becomes active.</summary>
-        public Component AddComponent(Type componentType)
+        public T AddComponent<T>() where T : Component
         {
-            Component c = Attach(componentType);
+            Component c = Attach(typeof(T));
             (c as Behaviour)?.Sync();
-            return c;
+            return (T)c;
         }
 
         public T GetComponent<T>()
@@ -130,40 +113,36 @@ namespace UnityEngine
             return default;
         }
 
-        public T[] GetComponents<T>() => Gather<T>(true, false);
-
-        public T GetComponentInChildren<T>(bool includeInactive = false)
+        public T GetComponentInChildren<T>()
         {
-            T[] all = GetComponentsInChildren<T>(includeInactive);
+            T[] all = GetComponentsInChildren<T>();
             return all.Length > 0 ? all[0] : default;
         }
 
-        /// <summary>This object's and its children's, depth first; inactive ones only if asked.</summary>
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => Gather<T>(includeInactive, true);
-
-        T[] Gather<T>(bool includeInactive, bool children)
+        /// <summary>This active object's and its active children's, depth first.</summary>
+        public T[] GetComponentsInChildren<T>()
         {
             var found = new List<T>();
-            Collect(this, includeInactive, children, found);
+            Collect(this, found);
             return found.ToArray();
         }
 
-        static void Collect<T>(GameObject go, bool all, bool children, List<T> found)
+        static void Collect<T>(GameObject go, List<T> found)
         {
-            if (!all && !go.activeInHierarchy)
+            if (!go.activeInHierarchy)
             {
                 return;
             }
             foreach (Component c in go.components)
             {
-                if (!c.dead && c is T t)
+                if (c is T t)
                 {
                     found.Add(t);
                 }
             }
-            for (int i = 0; children && i < go.transform.children.Count; i++)
+            foreach (Transform child in go.transform.children)
             {
-                Collect(go.transform.children[i].gameObject, all, true, found);
+                Collect(child.gameObject, found);
             }
         }
 
@@ -171,20 +150,15 @@ namespace UnityEngine
         /// Calls the method on every MonoBehaviour of this active object that has it, with the value
         /// if the method takes one.
         /// </summary>
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            Check(methodName, options, Deliver(methodName, value, false));
-        }
+        public void SendMessage(string methodName, object value = null) => Send(methodName, value, false);
 
         /// <summary>As SendMessage, on this object and its active children.</summary>
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            Check(methodName, options, Deliver(methodName, value, true));
-        }
+        public void BroadcastMessage(string methodName) => Send(methodName, null, true);
 
-        void Check(string methodName, SendMessageOptions options, int received)
+        /// <summary>Logs an error when nothing received it, as Unity does.</summary>
+        void Send(string methodName, object value, bool children)
         {
-            if (received == 0 && options == SendMessageOptions.RequireReceiver)
+            if (Deliver(methodName, value, children) == 0)
             {
                 Debug.LogError("SendMessage " + methodName + " has no receiver on " + name + "!");
             }

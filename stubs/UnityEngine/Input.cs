@@ -1,13 +1,12 @@
 // Stand-in for Unity's Input: the host presses and releases buttons and keys between frames
 // (Press/Release are stand-in only). Down holds only in the first frame after a press, Up only in
-// the first frame after a release, and GetButton/GetKey while held.
+// the first frame after a release, and GetButton while held.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public enum KeyCode
     {
-        None = 0,
         P = 112,
         Mouse0 = 323
     }
@@ -18,12 +17,8 @@ namespace UnityEngine
         static HashSet<object> pressed = new HashSet<object>(), released = new HashSet<object>();
         static HashSet<object> down = new HashSet<object>(), up = new HashSet<object>();
 
-        public static void Press(string button) => Hold(button);
-        public static void Release(string button) => Let(button);
-        public static void Press(KeyCode key) => Hold(key);
-        public static void Release(KeyCode key) => Let(key);
-
-        static void Hold(object k)
+        /// <summary>Stand-in only: <paramref name="k"/> is a button name or a KeyCode.</summary>
+        public static void Press(object k)
         {
             if (held.Add(k))
             {
@@ -31,7 +26,7 @@ namespace UnityEngine
             }
         }
 
-        static void Let(object k)
+        public static void Release(object k)
         {
             if (held.Remove(k))
             {
@@ -43,7 +38,6 @@ namespace UnityEngine
         public static bool GetButton(string buttonName) => held.Contains(buttonName);
         public static bool GetButtonUp(string buttonName) => up.Contains(buttonName);
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
-        public static bool GetKey(KeyCode key) => held.Contains(key);
         public static bool GetKeyUp(KeyCode key) => up.Contains(key);
         /// <summary>Button 0 is KeyCode.Mouse0.</summary>
         public static bool GetMouseButtonDown(int button) => down.Contains(KeyCode.Mouse0 + button);

@@ -43,35 +43,25 @@ namespace UnityEngine
         public override int GetHashCode() => RuntimeHelpers.GetHashCode(this);
         public override string ToString() => name + " (" + GetType().FullName + ")";
 
-        /// <summary>At once: OnDisable and OnDestroy run, and the object leaves the scene.</summary>
+        /// <summary>
+        /// A GameObject (the only kind the game destroys), at once: OnDisable and OnDestroy run, and
+        /// it leaves the scene.
+        /// </summary>
         public static void Destroy(Object obj)
         {
-            if (!Alive(obj))
-            {
-                return;
-            }
-            if (obj is GameObject go)
+            if (obj is GameObject go && Alive(go))
             {
                 GameObject.Kill(go);
                 go.transform.Attach(null);
             }
-            else if (obj is Component c && !(c is Transform))
-            {
-                GameObject.End(c);
-                c.gameObject.components.RemoveAll(x => ReferenceEquals(x, c));
-            }
-            else if (!(obj is Component))
-            {
-                obj.dead = true;
-            }
         }
 
+        /// <summary>Keeps a root GameObject (the only kind passed here) when a scene loads.</summary>
         public static void DontDestroyOnLoad(Object target)
         {
-            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
-            if (go != null)
+            if (target is GameObject go)
             {
-                EngineLoop.kept.Add(go.transform.root.gameObject);
+                EngineLoop.kept.Add(go);
             }
         }
 
@@ -106,35 +96,21 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// A deep copy of the object with its children and components, active, at the original's
-        /// world position; its Awake and OnEnable run after the fields are copied.
+        /// A deep copy of the GameObject or component's object with its children and components,
+        /// active, at the original's world position; its Awake and OnEnable run after the fields
+        /// are copied.
         /// </summary>
-        public static T Instantiate<T>(T original) where T : Object => Clone(original, null, null, default);
+        public static T Instantiate<T>(T original) where T : Object => Instantiate(original, null);
 
-        /// <summary>Under <paramref name="parent"/>, at the original's local position.</summary>
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => Clone(original, parent, null, default);
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            return Clone(original, null, position, rotation);
-        }
-
-        static T Clone<T>(T original, Transform parent, Vector3? position, Quaternion rotation) where T : Object
+        /// <summary>Under <paramref name="parent"/> (if not null), at the original's local position.</summary>
+        public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
             if (!Alive(original))
             {
                 throw new ArgumentException("The Object you want to instantiate is null.");
             }
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
-            GameObject src = original as GameObject ?? (original as Component)?.gameObject;
-            if (src == null)
-            {
-                Object o = (Object)Activator.CreateInstance(original.GetType(), true);
-                map[original] = o;
-                CopyFields(original, o, map);
-                o.name = original.name + "(Clone)";
-                return (T)o;
-            }
+            GameObject src = original as GameObject ?? (original as Component).gameObject;
             var pairs = new List<(Component, Component)>();
             GameObject copy = Build(src, null, map, pairs);
             copy.name = src.name + "(Clone)";
@@ -148,12 +124,7 @@ namespace UnityEngine
             }
             Transform t = copy.transform;
             t.Attach(parent);
-            if (position.HasValue)
-            {
-                t.position = position.Value;
-                t.rotation = rotation;
-            }
-            else if (parent == null)
+            if (parent == null)
             {
                 t.position = src.transform.position;
             }
@@ -169,7 +140,6 @@ namespace UnityEngine
             go.transform.Attach(parent);
             go.transform.localPosition = src.transform.localPosition;
             go.transform.localScale = src.transform.localScale;
-            go.transform.rotation = src.transform.rotation;
             map[src] = go;
             map[src.transform] = go.transform;
             foreach (Component c in src.components)
@@ -190,7 +160,10 @@ namespace UnityEngine
 
         static readonly Dictionary<Type, FieldInfo[]> fieldCache = new Dictionary<Type, FieldInfo[]>();
 
-        /// <summary>Every instance field, base classes included, except the engine's own bookkeeping.</summary>
+        /// <summary>
+        /// Every instance field, base classes included, except the engine's own bookkeeping and
+        /// [NonSerialized] ones (which keep the copy's own starting value, as Unity's serializer does).
+        /// </summary>
         static FieldInfo[] Fields(Type type)
         {
             if (!fieldCache.TryGetValue(type, out FieldInfo[] fields))
@@ -200,7 +173,7 @@ namespace UnityEngine
                 {
                     if (t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour))
                     {
-                        list.AddRange(t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly));
+                        list.AddRange(Array.FindAll(t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly), f => !f.IsDefined(typeof(NonSerializedAttribute), false)));
                     }
                 }
                 fieldCache[type] = fields = list.ToArray();

@@ -8,8 +8,7 @@ namespace UnityEngine
 {
     public enum ForceMode2D
     {
-        Force,
-        Impulse
+        Impulse = 1
     }
 
     public struct RaycastHit2D
@@ -17,17 +16,14 @@ namespace UnityEngine
         public Collider2D collider { get; internal set; }
         public Vector2 point { get; internal set; }
         public float distance { get; internal set; }
-
-        public static implicit operator bool(RaycastHit2D hit) => hit.collider != null;
     }
 
     public class Collider2D : Behaviour
     {
         public bool isTrigger { get; set; }
-        public Vector2 offset { get; set; }
 
-        /// <summary>Its world box: centred on the transform's position plus the offset.</summary>
-        public Bounds bounds => new Bounds(transform.position + (Vector3)offset, Size);
+        /// <summary>Its world box: centred on the transform's position.</summary>
+        public Bounds bounds => new Bounds(transform.position, Size);
 
         internal virtual Vector3 Size => Vector3.zero;
         internal bool Live => on && !dead && gameObject.activeInHierarchy;
@@ -47,29 +43,14 @@ namespace UnityEngine
 
     public class Rigidbody2D : Component
     {
-        Vector2 force;
-
         public Vector2 velocity { get; set; }
-        public float gravityScale { get; set; } = 1f;
-        public float mass { get; set; } = 1f;
 
-        /// <summary>An impulse changes the velocity at once; a force acts over the next step.</summary>
-        public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
-        {
-            if (mode == ForceMode2D.Impulse)
-            {
-                velocity += force / mass;
-            }
-            else
-            {
-                this.force += force;
-            }
-        }
+        /// <summary>An impulse (the only mode asked for) changes the velocity at once; the mass is 1.</summary>
+        public void AddForce(Vector2 force, ForceMode2D mode) => velocity += force;
 
         internal void Simulate(float dt, List<Collider2D> surfaces)
         {
-            velocity += (Physics2D.gravity * gravityScale + force / mass) * dt;
-            force = Vector2.zero;
+            velocity += Physics2D.gravity * dt;
             Vector3 from = transform.position;
             Vector3 to = from + (Vector3)(velocity * dt);
             // Falling: the highest surface of another object between here and there stops it.
@@ -89,15 +70,13 @@ namespace UnityEngine
 
     public static class Physics2D
     {
-        public const int DefaultRaycastLayers = ~(1 << 2);
-
-        public static Vector2 gravity { get; set; } = new Vector2(0f, -9.81f);
+        internal static readonly Vector2 gravity = new Vector2(0f, -9.81f);
 
         /// <summary>
         /// The nearest live collider whose surface (the line at its transform's y) the ray meets within
         /// the distance, on a layer in the mask.
         /// </summary>
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
+        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
         {
             var hit = new RaycastHit2D();
             Vector2 d = direction.normalized;
@@ -136,10 +115,7 @@ namespace UnityEngine
             {
                 if (go.activeInHierarchy)
                 {
-                    foreach (Rigidbody2D body in go.GetComponents<Rigidbody2D>())
-                    {
-                        body.Simulate(Time.deltaTime, surfaces);
-                    }
+                    go.GetComponent<Rigidbody2D>()?.Simulate(Time.deltaTime, surfaces);
                 }
             }
         }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Transform: parent and children, local position and scale, a kept rotation.
+// Stand-in for Unity's Transform: parent and children, local position and scale.
 // Only positions add up the hierarchy (position = parent's position + localPosition); nothing is
 // rotated or scaled by its parents.
 using System.Collections.Generic;
@@ -13,9 +13,6 @@ namespace UnityEngine
         public Vector3 localPosition { get; set; }
         public Vector3 localScale { get; set; } = Vector3.one;
 
-        /// <summary>Kept as set: nothing is rotated.</summary>
-        public Quaternion rotation { get; set; } = Quaternion.identity;
-
         public Vector3 position
         {
             get => (object)parentT == null ? localPosition : parentT.position + localPosition;
@@ -29,7 +26,6 @@ namespace UnityEngine
             set => SetParent(value);
         }
 
-        public Transform root => (object)parentT == null ? this : parentT.root;
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 

@@ -20,22 +20,13 @@ namespace UnityEngine
     [Serializable]
     public class AnimationCurve
     {
-        Keyframe[] k = new Keyframe[0];
+        Keyframe[] k;
 
+        /// <summary>The keys are kept sorted by time.</summary>
         public AnimationCurve(params Keyframe[] keys)
         {
-            this.keys = keys;
-        }
-
-        /// <summary>The keys, sorted by time.</summary>
-        public Keyframe[] keys
-        {
-            get => (Keyframe[])k.Clone();
-            set
-            {
-                k = (Keyframe[])(value ?? new Keyframe[0]).Clone();
-                Array.Sort(k, (a, b) => a.time.CompareTo(b.time));
-            }
+            k = (Keyframe[])keys.Clone();
+            Array.Sort(k, (a, b) => a.time.CompareTo(b.time));
         }
 
         public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)

@@ -1,4 +1,4 @@
-// Stand-in for Unity's rendering components and assets (Renderer, SpriteRenderer, MeshRenderer,
+// Stand-in for Unity's rendering components and assets (Renderer, SpriteRenderer,
 // Sprite, Texture2D, Shader, Camera, ParticleSystem): nothing is drawn; they keep what is set on them.
 namespace UnityEngine
 {
@@ -13,34 +13,22 @@ namespace UnityEngine
         public int sortingOrder { get; set; }
     }
 
-    public class MeshRenderer : Renderer
-    {
-    }
-
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite { get; set; }
         public Color color { get; set; } = Color.white;
     }
 
-    public class Texture : Object
-    {
-        public int width { get; protected set; }
-        public int height { get; protected set; }
-    }
-
-    public class Texture2D : Texture
+    /// <summary>Only passed to Sprite.Create; no pixels are kept.</summary>
+    public class Texture2D : Object
     {
         public Texture2D(int width, int height)
         {
-            this.width = width;
-            this.height = height;
         }
     }
 
     public class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
         /// <summary>The sprite's area of its texture, in pixels.</summary>
         public Rect rect { get; private set; }
         /// <summary>The pivot in pixels from the rect's corner.</summary>
@@ -52,7 +40,6 @@ namespace UnityEngine
         {
             return new Sprite
             {
-                texture = texture,
                 rect = rect,
                 pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height),
                 pixelsPerUnit = pixelsPerUnit
@@ -71,27 +58,8 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        /// <summary>The first active, enabled camera tagged MainCamera, else the first active, enabled one.</summary>
-        public static Camera main
-        {
-            get
-            {
-                Camera first = null;
-                foreach (Camera c in FindObjectsOfType<Camera>())
-                {
-                    if (!c.enabled)
-                    {
-                        continue;
-                    }
-                    if (c.CompareTag("MainCamera"))
-                    {
-                        return c;
-                    }
-                    first = first ?? c;
-                }
-                return first;
-            }
-        }
+        /// <summary>The first active, enabled camera tagged MainCamera.</summary>
+        public static Camera main => System.Array.Find(FindObjectsOfType<Camera>(), c => c.enabled && c.CompareTag("MainCamera"));
     }
 
     public class ParticleSystem : Component
