@@ -44,6 +44,12 @@ public class LoadoutHandler : DoozyUI.Singleton<LoadoutHandler> {
         preConversionGemValue = currentGems;
         preConversionCoinValue = currentCoins;
         didConvert = false;
+        foreach(SelectionGroup group in boostsGroup) {
+            group.isSelected = false;
+            foreach(GameObject checkMark in group.selectedObjects) {
+                checkMark.SetActive(false);
+            }
+        }
 
         coinText.text = currentCoins + string.Empty;
         gemText.text = currentGems + string.Empty;

@@ -34,11 +34,11 @@ public class OnFocusToggle : MonoBehaviour {
 		// Repeated Focus calls fire onFocus only once.
 		if (isCurrentFocus == false) {
 			onFocus.Invoke();
-		}
 
-		// Set after the broadcast so this item's own Unfocus cannot clear it.
-		MessageDispatcher.SendMessage("UNFOCUS", 0f);
-		isCurrentFocus = true;
+			// Set after the broadcast so this item's own Unfocus cannot clear it.
+			MessageDispatcher.SendMessage("UNFOCUS", 0f);
+			isCurrentFocus = true;
+		}
 	}
 
 	public void Unfocus(IMessage message) {

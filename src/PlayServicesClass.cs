@@ -199,7 +199,7 @@ public class PlayServicesClass : MoreMountains.Tools.Singleton<PlayServicesClass
         {
             // int.Parse throws if the input field text is not a whole number.
             PlayGamesPlatform.Instance.ReportScore(int.Parse(inputField.text),
-              "YOUR_LEADERBOARD_ID", success =>
+              GPGSIds.leaderboard_high_scores, success =>
               {
                   Debug.Log("Leaderboard update success: " + success);
               });
@@ -214,7 +214,7 @@ public class PlayServicesClass : MoreMountains.Tools.Singleton<PlayServicesClass
         if (PlayGamesPlatform.Instance.localUser.authenticated)
         {
             PlayGamesPlatform.Instance.ReportScore(value,
-              "YOUR_LEADERBOARD_ID", success =>
+              GPGSIds.leaderboard_high_scores, success =>
               {
                   Debug.Log("Leaderboard update success: " + success);
               });

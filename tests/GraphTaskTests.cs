@@ -107,7 +107,8 @@ public class GraphTaskTests : SceneTest
         items.ForEach(i => i.Focus());
         Assert.Equal(new[] { "A+", "B+", "A-", "C+", "B-" }, log);
         items[2].Focus();
-        Assert.Single(log, "C+");
+        items[2].Focus();
+        Assert.Equal(new[] { "A+", "B+", "A-", "C+", "B-" }, log);
     }
 
     [Fact]

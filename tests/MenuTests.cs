@@ -96,7 +96,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void ShortFundsRevertTheToggleAndCostsAreFilledOnce()
+    public void ShortFundsRevertTheToggleAndShowingAgainDropsSelectionsButKeepsCosts()
     {
         LoadoutHandler l = Loadout(10, 1);
         l.SelectBoost(0);
@@ -106,9 +106,15 @@ public class MenuTests : SceneTest
         Totals(l, "10", "1");
 
         l.boostConfig.heartsCost = 7;
+        l.SelectBoost(0);
+        Totals(l, "3", "1");
         l.gameObject.SetActive(false);
         l.gameObject.SetActive(true);
         Assert.Equal("100", l.boostsGroup[0].boostCostText.text);
+        Totals(l, "10", "1");
+        Assert.Equal((false, false), Mark(l, 0));
+        l.CommitPurchases();
+        Assert.Equal(new[] { 10, 0 }, new[] { "Coins", "HeartBoost" }.Select(Var));
     }
 
     static TutorialScript Tutorial()

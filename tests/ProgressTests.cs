@@ -74,7 +74,7 @@ public class ProgressTests : SceneTest
         Assert.Equal(3, PlayerPrefs.GetInt(ProbinsyanoConstants.HIGH_CITIZENS_SAVED));
         Assert.Contains("Highest score reached=200", Hits(scene.analytics.gaObject));
         Assert.Contains("Highest number of rescued citizens=3", Hits(scene.analytics.gaObject));
-        Assert.Equal(200, PlayGamesPlatform.PostedScores.Single().Score);
+        Assert.Equal((GPGSIds.leaderboard_high_scores, 200L), PlayGamesPlatform.PostedScores.Single());
 
         ScoreTracker.UpdateScore(10);
         Assert.Equal("10", scene.bestScoreText.text);
