@@ -37,7 +37,6 @@ namespace UnityEngine
         public static bool GetButtonDown(string buttonName) => down.Contains(buttonName);
         public static bool GetButton(string buttonName) => held.Contains(buttonName);
         public static bool GetButtonUp(string buttonName) => up.Contains(buttonName);
-        public static bool GetKeyDown(KeyCode key) => down.Contains(key);
         public static bool GetKeyUp(KeyCode key) => up.Contains(key);
         /// <summary>Button 0 is KeyCode.Mouse0.</summary>
         public static bool GetMouseButtonDown(int button) => down.Contains(KeyCode.Mouse0 + button);
