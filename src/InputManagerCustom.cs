@@ -152,6 +152,7 @@ public class InputManagerCustom : MoreMountains.InfiniteRunnerEngine.InputManage
             return;
         }
 
+        touchStartPosition = gesture.position;
         // For example, on a screen 1080 pixels wide, x below 540 is the left half.
         if (gesture.position.x < Screen.width / 2f) {
             // A touch that lands on a UI element is ignored, so tapping an on-screen button does
@@ -197,7 +198,8 @@ public class InputManagerCustom : MoreMountains.InfiniteRunnerEngine.InputManage
     }
 
     /// <summary>
-    /// The side is taken from where the finger lifts, not from where it started.
+    /// The side is taken from where the finger started, not from where it lifts, so the button
+    /// that was pressed is the one released.
     /// </summary>
     void On_TouchUp(Gesture gesture) {
         if (IsControlDisabled) {
@@ -208,7 +210,7 @@ public class InputManagerCustom : MoreMountains.InfiniteRunnerEngine.InputManage
             return;
         }
 
-        if (gesture.position.x < Screen.width / 2f) {
+        if (touchStartPosition.x < Screen.width / 2f) {
             if (gesture.pickedUIElement != null) {
                 return;
             }

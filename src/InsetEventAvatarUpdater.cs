@@ -35,18 +35,18 @@ public class InsetEventAvatarUpdater : MonoBehaviour
         if (eventConfigs.Count <= 0) { return; }
         if (insetAvatars.Count <= 0) { return; }
 
-        // Configs and avatars are paired by index, and only the first three are checked. Both
-        // lists need three entries unless an earlier one matches. No match leaves avatarToUse
-        // unchanged.
+        // Configs and avatars are paired by index, and only the first three pairs are checked. No
+        // match leaves avatarToUse unchanged.
+        int pairs = Mathf.Min(eventConfigs.Count, insetAvatars.Count);
         if (eventConfigs[0] == activeEventConfig)
         {
             insetUIManager.avatarToUse = insetAvatars[0];
         }
-        else if (eventConfigs[1] == activeEventConfig)
+        else if (pairs > 1 && eventConfigs[1] == activeEventConfig)
         {
             insetUIManager.avatarToUse = insetAvatars[1];
         }
-        else if (eventConfigs[2] == activeEventConfig)
+        else if (pairs > 2 && eventConfigs[2] == activeEventConfig)
         {
             insetUIManager.avatarToUse = insetAvatars[2];
         }

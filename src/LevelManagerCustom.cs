@@ -329,9 +329,7 @@ public class LevelManagerCustom : LevelManager
         // The base class's _started is refreshed every frame.
         _started = DateTime.UtcNow;
 
-        // Distance uses fixedDeltaTime while running time uses deltaTime, so the two drift apart
-        // when the frame rate differs from the fixed step.
-        DistanceTraveled = DistanceTraveled + Speed * Time.fixedDeltaTime;
+        DistanceTraveled = DistanceTraveled + Speed * Time.deltaTime;
         RunningTime += Time.deltaTime;
         if (GameManager.Instance.Status == GameManager.GameStatus.BeforeGameStart || GameManager.Instance.Status == GameManager.GameStatus.GameOver)
         {
@@ -499,6 +497,9 @@ public class LevelManagerCustom : LevelManager
             MessageDispatcher.SendMessage("CharacterDeath", 0f);
             MasterAudio.StopBus("Heartbeat");
             MasterAudio.StopBus("Slide");
+
+            AnalyticsClass.Instance.StopGameTimer();
+            AnalyticsClass.Instance.SendEvent("Gameplay", "Gameplay", "Game length when user died", Mathf.RoundToInt(AnalyticsClass.Instance.gameTimer));
         }
         else
         {

@@ -17,8 +17,13 @@ public class PaperVFXManager : MonoBehaviour
         SubscribeToEvents();
     }
 
+    /// <summary>
+    /// Ends the particle loop, so Update starts it again once the object is enabled in play.
+    /// </summary>
     private void OnDisable()
     {
+        hasStarted = false;
+        StopAllCoroutines();
         UnsubscribeFromEvents();
     }
 
@@ -37,7 +42,7 @@ public class PaperVFXManager : MonoBehaviour
         if (hasStarted)
             return;
 
-        // The particle loop starts only once, on the first frame the game is in progress.
+        // The particle loop starts once per enable, on the first frame the game is in progress.
         if (MoreMountains.InfiniteRunnerEngine.GameManager.Instance.Status == MoreMountains.InfiniteRunnerEngine.GameManager.GameStatus.GameInProgress)
         {
             hasStarted = true;

@@ -1,10 +1,10 @@
 using UnityEngine;
 
+[ExecuteInEditMode]
 public class Push3DToFront : MonoBehaviour {
     public string layerToPushTo;
     public int sortingLayerOrder;
 
-	[ExecuteInEditMode]
 	void OnEnable () {
         // Runs on each enable and sets this renderer's sorting layer and order.
         GetComponent<Renderer>().sortingLayerName = layerToPushTo;

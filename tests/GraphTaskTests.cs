@@ -348,6 +348,11 @@ public class GraphTaskTests : SceneTest
         paper.StopParticleSystem();
         EngineLoop.Run(2.1f);
         Assert.True(paper.myParticleSystem.isPlaying);
+        paper.gameObject.SetActive(false);
+        paper.StopParticleSystem();
+        paper.gameObject.SetActive(true);
+        EngineLoop.Step(0.02f);
+        Assert.True(paper.myParticleSystem.isPlaying);
     }
 
     [Fact]

@@ -235,6 +235,9 @@ public class MenuTests : SceneTest
         EngineLoop.Step(0.1f);
         Assert.Equal((1.5f, 0.5f), (loader.insetDuration, loader.speechBubbleDuration));
 
+        scene.level.activeConfig = null;
+        inset.GetComponent<InsetEventAvatarUpdater>().UpdateAvatarToUse();
+        Assert.Null(inset.avatarToUse);
         scene.level.activeConfig = scene.eventConfig;
         inset.GetComponent<InsetEventAvatarUpdater>().UpdateAvatarToUse();
         bubble.OnUIInsetShown();

@@ -121,6 +121,9 @@ public class RunFlowTests : SceneTest
         Assert.Equal(Config.InitialSpeed + 0.8f * (Config.MaximumSpeed - Config.InitialSpeed), scene.level.Speed, 1);
         EngineLoop.Run(Config.TimeToMaximumSpeed);
         Assert.Equal(Config.MaximumSpeed, scene.level.Speed);
+        float distance = scene.level.DistanceTraveled;
+        EngineLoop.Run(1f);
+        Assert.Equal(distance + Config.MaximumSpeed, scene.level.DistanceTraveled, 1);
     }
 
     [Fact]
@@ -252,6 +255,8 @@ public class RunFlowTests : SceneTest
         Land();
         Touch(1000f);
         Assert.True(Jumper.IsSliding);
+        EasyTouch.Raise(EasyTouch.Evt.TouchUp, new Gesture { fingerIndex = 0, position = new Vector2(100f, 500f) });
+        Assert.False(Jumper.IsSliding);
 
         Input.Press(KeyCode.P);
         EngineLoop.Step(Frame);

@@ -148,7 +148,7 @@ public class TrackTests : SceneTest
         scene.boxConfig.chanceForSpawn = 99;
         StartPlay();
         scene.sectorFSM.SetState("Base Sector");
-        EngineLoop.Run(3f);
+        EngineLoop.Run(3.6f);
         GameObject[] boxes = LiveSectors().SelectMany(s => s.mysteryBoxLocations).ToArray();
         GameObject[] shown = boxes.Where(b => b.activeSelf).ToArray();
         Assert.Equal((4, 2), (boxes.Length, shown.Length));

@@ -136,6 +136,7 @@ namespace UnityEngine
         public const float Deg2Rad = PI / 180f;
 
         public static float Abs(float f) => Math.Abs(f);
+        public static int Min(int a, int b) => a < b ? a : b;
         public static int Max(int a, int b) => a > b ? a : b;
         public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
         public static float Clamp01(float v) => Clamp(v, 0f, 1f);
