@@ -26,15 +26,15 @@ public class ObstacleCollider : MonoBehaviour
     /// </summary>
     private void HandleKeyItem(Collider2D other)
     {
-        var keyitem = other.GetComponent<EventKeyItem>();
-        Singleton<EventTracker>.Instance.RetrievedItem(keyitem);
-        Singleton<GameUIManager>.Instance.RemoveKeyItem(keyitem.id);
+        var collectedItem = other.GetComponent<EventKeyItem>();
+        Singleton<EventTracker>.Instance.RetrievedItem(collectedItem);
+        Singleton<GameUIManager>.Instance.RemoveKeyItem(collectedItem.id);
 
         var allKeyItems = FindObjectsOfType<EventKeyItem>();
 
         foreach (var keyItem in allKeyItems)
         {
-            if (keyItem.gameObject.activeSelf && keyitem != keyItem && keyitem.id == keyItem.id)
+            if (keyItem.gameObject.activeSelf && collectedItem != keyItem && collectedItem.id == keyItem.id)
             {
                 if (Singleton<EventTracker>.Instance.keyItemsToCollect.Count > 0)
                 {
@@ -121,21 +121,21 @@ public class ObstacleCollider : MonoBehaviour
             other.gameObject.SetActive(false);
             lmc.hasActiveEvent = false;
 
-            InGameWorldVariable varResc = WorldVariableTracker.GetWorldVariable("Rescued");
-            varResc.CurrentIntValue++;
+            InGameWorldVariable rescuedCitizens = WorldVariableTracker.GetWorldVariable("Rescued");
+            rescuedCitizens.CurrentIntValue++;
 
             Singleton<AchievementsTracker>.Instance.UpdateValue("citizens", 1);
 
-            InGameWorldVariable var2 = WorldVariableTracker.GetWorldVariable("Coins_Earned");
+            InGameWorldVariable coinsEarned = WorldVariableTracker.GetWorldVariable("Coins_Earned");
             // Random.Range with ints excludes the maximum, so MinStars 1 and MaxStars 5 give 1 to
             // 4 stars.
-            int random = Random.Range(Singleton<MoreMountains.InfiniteRunnerEngine.GameManager>.Instance.gameConfig.MinStars, Singleton<MoreMountains.InfiniteRunnerEngine.GameManager>.Instance.gameConfig.MaxStars);
+            int stars = Random.Range(Singleton<MoreMountains.InfiniteRunnerEngine.GameManager>.Instance.gameConfig.MinStars, Singleton<MoreMountains.InfiniteRunnerEngine.GameManager>.Instance.gameConfig.MaxStars);
             // The award goes through SetIntValueIfAllowed, while the stars achievement still
             // receives the full random amount.
-            var2.SetIntValueIfAllowed(var2.CurrentIntValue + random);
-            Singleton<GameUIManager>.Instance.starsText.text = (var2.CurrentIntValue) + string.Empty;
+            coinsEarned.SetIntValueIfAllowed(coinsEarned.CurrentIntValue + stars);
+            Singleton<GameUIManager>.Instance.starsText.text = (coinsEarned.CurrentIntValue) + string.Empty;
 
-            Singleton<AchievementsTracker>.Instance.UpdateValue("stars", random);
+            Singleton<AchievementsTracker>.Instance.UpdateValue("stars", stars);
 
         }
 
@@ -154,8 +154,8 @@ public class ObstacleCollider : MonoBehaviour
             fx.position = other.gameObject.transform.position;
 
 
-            InGameWorldVariable varResc = WorldVariableTracker.GetWorldVariable("MysteryBox");
-            varResc.CurrentIntValue++;
+            InGameWorldVariable mysteryBoxCounter = WorldVariableTracker.GetWorldVariable("MysteryBox");
+            mysteryBoxCounter.CurrentIntValue++;
             lmc.ResetMysteryBoxCounter();
 
         }

@@ -15,9 +15,9 @@ public class ObstacleSpineBehavior : MonoBehaviour
     /// </summary>
     public void UpdateSkin(string[] skinNames)
     {
-        int randException = Random.Range(0, obstacleSpineSkinNames.Length);
+        int randomSkinIndex = Random.Range(0, obstacleSpineSkinNames.Length);
 
-        skeleton.SetSkin(obstacleSpineSkinNames[randException]);
+        skeleton.SetSkin(obstacleSpineSkinNames[randomSkinIndex]);
 
     }
 

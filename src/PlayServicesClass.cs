@@ -37,9 +37,9 @@ public class PlayServicesClass : MoreMountains.Tools.Singleton<PlayServicesClass
     /// </summary>
     void Start()
     {
-        PlayGamesClientConfiguration a = new PlayGamesClientConfiguration.Builder().Build();
+        PlayGamesClientConfiguration config = new PlayGamesClientConfiguration.Builder().Build();
         PlayGamesPlatform.DebugLogEnabled = true;
-        PlayGamesPlatform.InitializeInstance(a);
+        PlayGamesPlatform.InitializeInstance(config);
         PlayGamesPlatform.Activate();
 
         this.showError = false;

@@ -8,7 +8,7 @@ public static class SpineUtilities
 	{
 		// The skin is cloned, and the clone is what gets edited and then set, so the skin the
 		// skeleton currently uses is never changed in place.
-		var toldSkin = skeleton.GetClonedSkin(string.Empty, true, true, true);
+		var clonedSkin = skeleton.GetClonedSkin(string.Empty, true, true, true);
 		if (toAttach == null)
 		{
 			// A null sprite only empties the slot. The cloned skin is dropped and the current skin
@@ -24,10 +24,10 @@ public static class SpineUtilities
 			// This runs after rotation and scale are set so the region offsets take both into
 			// account.
 			attachment.UpdateOffset();
-			toldSkin.AddAttachment(slotIndex, attachmentName, attachment);
+			clonedSkin.AddAttachment(slotIndex, attachmentName, attachment);
 			// Adding to the clone has no visible effect until the clone is set as the skeleton's
 			// skin.
-			skeleton.SetSkin(toldSkin);
+			skeleton.SetSkin(clonedSkin);
 		}
 	}
 
@@ -38,7 +38,7 @@ public static class SpineUtilities
 
 	public static void UpdateSpineDeformObject(Skeleton skeleton, Sprite toAttach, string slotToModify, string attachmentName)
 	{
-		var toldSkin = skeleton.GetClonedSkin(string.Empty, true, true, true);
+		var clonedSkin = skeleton.GetClonedSkin(string.Empty, true, true, true);
 		var slotIndexToModify = skeleton.FindSlotIndex(slotToModify);
 		if (toAttach == null)
 		{
@@ -46,7 +46,7 @@ public static class SpineUtilities
 		}
 		else
 		{
-			var attachmentToModify = toldSkin.GetAttachment(slotIndexToModify, attachmentName).GetClone(true);
+			var attachmentToModify = clonedSkin.GetAttachment(slotIndexToModify, attachmentName).GetClone(true);
 			if (attachmentToModify != null)
 			{
 				var attachment = toAttach.ToRegionAttachmentPMAClone(Shader.Find("Spine/Skeleton"));
@@ -54,8 +54,8 @@ public static class SpineUtilities
 				// Only the texture region is swapped. The cloned attachment keeps its own type and
 				// geometry, so a reshaped attachment keeps its shape with the new picture.
 				attachmentToModify.SetRegion(attachment.GetRegion(), true);
-				toldSkin.AddAttachment(slotIndexToModify, attachmentName, attachmentToModify);
-				skeleton.SetSkin(toldSkin);
+				clonedSkin.AddAttachment(slotIndexToModify, attachmentName, attachmentToModify);
+				skeleton.SetSkin(clonedSkin);
 			}
 		}
 	}
