@@ -95,7 +95,7 @@ public class Goals
     /// </summary>
     public void UpdateValue(int newValue)
     {
-        currentValue += newValue; ;
+        currentValue += newValue;
         PlayerPrefs.SetInt(prefsMapping, currentValue);
 
         CheckIfAchievementUnlocked();
@@ -107,7 +107,7 @@ public class Goals
     /// </summary>
     public void UpdateValueDirect(int newValue)
     {
-        currentValue = initValue + newValue; ;
+        currentValue = initValue + newValue;
         PlayerPrefs.SetInt(prefsMapping, currentValue);
 
         CheckIfAchievementUnlocked();

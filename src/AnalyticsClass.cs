@@ -68,7 +68,7 @@ public class AnalyticsClass : Singleton<AnalyticsClass> {
 
     void OnApplicationQuit () {
         // Time.time counts seconds since startup, rounded to whole seconds for the event value.
-        SendEvent ("Gameplay", "Gameplay", "Game length per session", (long)Mathf.RoundToInt (Time.time));
+        SendEvent ("Gameplay", "Gameplay", "Game length per session", Mathf.RoundToInt (Time.time));
     }
 
     public void StartTotalGameTimer () {
@@ -87,7 +87,7 @@ public class AnalyticsClass : Singleton<AnalyticsClass> {
     public void StopTotalGameTimer () {
         isTimingTotalGame = false;
 
-        SendEvent ("Gameplay", "Gameplay", "Total gameplay time", (long)Mathf.RoundToInt (Singleton<AnalyticsClass>.Instance.totalGameTimer));
+        SendEvent ("Gameplay", "Gameplay", "Total gameplay time", Mathf.RoundToInt (Singleton<AnalyticsClass>.Instance.totalGameTimer));
     }
 
     public void StartGameTimer () {
@@ -112,7 +112,7 @@ public class AnalyticsClass : Singleton<AnalyticsClass> {
     /// only the time since the continue.
     /// </summary>
     public void TrackPlayerRevive() {
-        SendEvent ("Gameplay", "Gameplay", "Game length when user died and used continue", (long)Mathf.RoundToInt (Singleton<AnalyticsClass>.Instance.gameTimer));
+        SendEvent ("Gameplay", "Gameplay", "Game length when user died and used continue", Mathf.RoundToInt (Singleton<AnalyticsClass>.Instance.gameTimer));
         StartGameTimer();
     }
 }

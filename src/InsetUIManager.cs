@@ -38,8 +38,7 @@ public class InsetUIManager : MonoBehaviour {
         // The first call on this component shows dialogue 0, and every later call picks at random.
         if (isFirst)
         {
-            int index = 0;
-            UpdateUIToAvatarInfo(avatarToUse.GetDialogueIndex(index));
+            UpdateUIToAvatarInfo(avatarToUse.GetDialogueIndex(0));
             isFirst = false;
         }
         else

@@ -144,7 +144,7 @@ public class LevelManagerCustom : LevelManager
         get {
         // Null when the first character is not a JumperCustom, so callers that use it directly
         // throw in that case.
-        return (LevelManager.Instance.CurrentPlayableCharacters[0] is JumperCustom) ? (JumperCustom)LevelManager.Instance.CurrentPlayableCharacters[0] : null;                
+        return LevelManager.Instance.CurrentPlayableCharacters[0] as JumperCustom;
         }
     }
 
@@ -251,13 +251,13 @@ public class LevelManagerCustom : LevelManager
         // otherwise this run is blocked and the count goes up by one. With gamesBeforeNextSpawn 3
         // after a reset to 0, the box is blocked for three runs and allowed on the fourth.
         if(PlayerPrefs.HasKey("GAMES_SINCE_BOX_SPAWN")) {
-            int gSpawn = PlayerPrefs.GetInt("GAMES_SINCE_BOX_SPAWN");
-            if(gSpawn >= mysBoxConfig.gamesBeforeNextSpawn) {
+            int gamesSinceBoxSpawn = PlayerPrefs.GetInt("GAMES_SINCE_BOX_SPAWN");
+            if(gamesSinceBoxSpawn >= mysBoxConfig.gamesBeforeNextSpawn) {
                 blockMysteryBox = false;
             } else {
                 blockMysteryBox = true;
-                gSpawn++;
-                PlayerPrefs.SetInt("GAMES_SINCE_BOX_SPAWN", gSpawn);
+                gamesSinceBoxSpawn++;
+                PlayerPrefs.SetInt("GAMES_SINCE_BOX_SPAWN", gamesSinceBoxSpawn);
             }
         } else {
             // First launch starts the counter at the threshold, so the first run can already spawn
@@ -268,9 +268,7 @@ public class LevelManagerCustom : LevelManager
     }
 
     public void ResetMysteryBoxCounter() {
-        int gSpawn = PlayerPrefs.GetInt("GAMES_SINCE_BOX_SPAWN");
-        gSpawn = 0;
-        PlayerPrefs.SetInt("GAMES_SINCE_BOX_SPAWN", gSpawn);
+        PlayerPrefs.SetInt("GAMES_SINCE_BOX_SPAWN", 0);
     }
 
     public void ManualStart() {
@@ -480,7 +478,7 @@ public class LevelManagerCustom : LevelManager
     {
         if (LifeLostExplosion != null)
         {
-            GameObject go = Instantiate(LifeLostExplosion) as GameObject;
+            GameObject go = Instantiate(LifeLostExplosion);
             go.transform.position = new Vector3(Camera.main.transform.position.x, Camera.main.transform.position.y, 0f);
         }
         MMEventManager.TriggerEvent("LifeLost");
@@ -535,7 +533,7 @@ public class LevelManagerCustom : LevelManager
     {
         if (LifeLostExplosion != null)
         {
-            GameObject go = Instantiate(LifeLostExplosion) as GameObject;
+            GameObject go = Instantiate(LifeLostExplosion);
             go.transform.position = new Vector3(Camera.main.transform.position.x, Camera.main.transform.position.y, 0f);
         }
 
@@ -599,7 +597,7 @@ public class LevelManagerCustom : LevelManager
         Debug.Log(coins + "|" + gems);
         LoadoutHandler loadout = LoadoutHandler.Instance;
         if(loadout == null) {
-            loadout = (LoadoutHandler)FindObjectOfType(typeof(LoadoutHandler));
+            loadout = FindObjectOfType<LoadoutHandler>();
         }
         
         // Gems count toward coin cost at the conversion rate. With 100 coins, 2 gems and a rate of

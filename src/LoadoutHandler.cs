@@ -67,7 +67,7 @@ public class LoadoutHandler : DoozyUI.Singleton<LoadoutHandler> {
         int deficit = (currentCoins - boostConfig.heartsCost);
         // Rounds up so the conversion always covers the deficit: with 70 short and 50 coins per
         // gem, 1.4 becomes 2 gems.
-        int gemsNeeded = (int)Mathf.CeilToInt(Mathf.Abs(deficit) / (boostConfig.gemToCoinConversion * 1.0f));
+        int gemsNeeded = Mathf.CeilToInt(Mathf.Abs(deficit) / (boostConfig.gemToCoinConversion * 1.0f));
         // Stored so that deselecting the boost returns exactly these gems.
         gemsUsed = gemsNeeded;
         
@@ -133,7 +133,7 @@ public class LoadoutHandler : DoozyUI.Singleton<LoadoutHandler> {
                     sgInAbeyance = sgSelected;
 
                     int deficit = (currentCoins - boostConfig.heartsCost);
-                    int gemsNeeded = (int)Mathf.CeilToInt(Mathf.Abs(deficit) / (boostConfig.gemToCoinConversion * 1.0f));
+                    int gemsNeeded = Mathf.CeilToInt(Mathf.Abs(deficit) / (boostConfig.gemToCoinConversion * 1.0f));
 
                     DoozyUI.UIManager.ShowNotification("Confirmation", -1f, false, string.Empty, "Not enough coins! Use " + gemsNeeded + " gem(s) to purchase?", null,
                         new string [] {

@@ -19,11 +19,11 @@ public class MotorcycleCollider : MonoBehaviour {
 	}
 
     void OnEnable() {
-        cs = (CameraShake)FindObjectOfType(typeof(CameraShake));
+        cs = FindObjectOfType<CameraShake>();
     }
 
     void OnTriggerEnter2D(Collider2D other) {
-        if(cs == null) cs = (CameraShake)FindObjectOfType(typeof(CameraShake));
+        if(cs == null) cs = FindObjectOfType<CameraShake>();
         if(other.tag == "Enemy" && (GameManager.Instance.Status == GameManager.GameStatus.SpeedBoosting) && this.gameObject.activeSelf) {
             ObstacleBehavior ob = other.GetComponent<ObstacleBehavior>();
             // An obstacle with neither component still fires OnBashed and the hit effect, but gets
@@ -39,7 +39,7 @@ public class MotorcycleCollider : MonoBehaviour {
                 cs.Shake();
             }
             OnBashed.Invoke();
-            GameObject go = (GameObject)Instantiate(hitFx);
+            GameObject go = Instantiate(hitFx);
             // The hit effect appears xOffset units ahead of the collider on the x axis.
             go.transform.position = new Vector3(this.transform.position.x + xOffset, this.transform.position.y, this.transform.position.z);
 

@@ -228,7 +228,7 @@ public class PoolHelper : ObjectPooler
             return null;
         }
 
-        GameObject obj = (GameObject)Instantiate(baseObj);
+        GameObject obj = Instantiate(baseObj);
         obj.gameObject.SetActive(false);
         obj.transform.parent = _waitingPool.transform;
         // The count suffix keeps instance names unique while the prefab name stays findable with

@@ -36,7 +36,7 @@ public class Sector : MonoBehaviour {
         }
 
         if (et == null) {
-            et = EventTracker.Instance as EventTracker;
+            et = EventTracker.Instance;
         }
 
         // enable all sector enemies

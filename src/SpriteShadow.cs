@@ -28,7 +28,6 @@ public class SpriteShadow : MonoBehaviour {
     {
         hit = Physics2D.Raycast(raycastOrigin.position, Vector2.down, raycastDistance, layerMask);
 
-        // Step 0
         // If nothing was hit, hide the shadow and exit early
         if (hit.collider == null)
         {
@@ -41,11 +40,9 @@ public class SpriteShadow : MonoBehaviour {
             }
         }
             
-        // Step 1
         // Update position using raycast hit point
         spriteContainer.position = hit.point;
 
-        // Step 2
         // Calculate distance and evaluate result to determine scale
         float distance = Vector3.Distance(raycastOrigin.position, hit.point);
         // The distance is clamped to minRange..maxRange and divided by maxRange, so the curve sees
